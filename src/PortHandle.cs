@@ -1,0 +1,249 @@
+using System;
+using System.IO.Ports;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using static NodeGatewayUtil.UICommands;
+
+namespace NodeGatewayUtil
+{
+    /// <summary>
+    /// Owns one SerialPort, its menu item, capture state and device identity. Flag bit 0 marks an
+    /// open connection; bit 1 marks a probed device or a port free to try again.
+    /// </summary>
+    public class PortHandle : IDisposable
+    {
+        byte flags = 0x00;
+
+        SerialPort port;
+
+        public PortMenuItem pmi = null;
+        public DataTrapper dataTrapper = null;
+
+        private EventHandler checkChangedPMI_EH, clickPMI_EH;
+
+        UICommands.FactoryInfo factoryInfo;
+
+        RefreshPortGUI refreshPortGUI;
+
+        public PortHandle(Byte index, String portName, EventHandler checkChangedPMI, EventHandler clickPMI, RefreshPortGUI refreshPMI)
+        {
+            refreshPortGUI = refreshPMI;
+            // set both events... 
+
+            checkChangedPMI_EH = checkChangedPMI;
+            clickPMI_EH = clickPMI;
+
+            port = new SerialPort();
+
+            // ISO-8859-1 keeps every received byte as one character, which DataTrapper relies on.
+            port.Encoding = Encoding.GetEncoding(28591);
+            port.PortName = portName;
+
+            SetDetails(false, true);
+            SetPortMenuItem(index, portName, false, false, true);
+        }
+
+        ~PortHandle()
+        {
+            Dispose();
+        }
+
+        public void SetDataRXHandler(SerialDataReceivedEventHandler dataRX)
+        {
+            port.DataReceived += dataRX;
+        }
+
+        public String GetName()
+        {
+            return port.PortName;
+        }
+
+        public void SetDetails(bool isConnected, bool isLinkedDevice_isFreeToAttemptConnection)
+        {
+            if (isConnected)
+            {
+                if (isLinkedDevice_isFreeToAttemptConnection)
+                {
+                    flags = 0x03;
+                }
+                else
+                {
+                    flags = 0x01;
+                }
+            }
+            else
+            {
+               if (isLinkedDevice_isFreeToAttemptConnection)
+                {
+                    flags = 0x02;
+                }
+                else
+                {
+                    flags = 0x00;
+                }
+            }
+        }
+
+        public void SetFactoryInfo(FactoryInfo facInfo)
+        {
+            // Copies the fields into a new object so later changes to the caller's object do not
+            // reach this handle.
+            factoryInfo = new UICommands.FactoryInfo();
+            factoryInfo.flavor = facInfo.flavor;
+            factoryInfo.mfgDate = facInfo.mfgDate;
+            factoryInfo.model = facInfo.model;
+            factoryInfo.optsRadio = facInfo.optsRadio;
+            factoryInfo.sernum = facInfo.sernum;
+            factoryInfo.verFW_bld = facInfo.verFW_bld;
+            factoryInfo.verFW_maj = facInfo.verFW_maj;
+            factoryInfo.verFW_min = facInfo.verFW_min;
+            factoryInfo.verHW = facInfo.verHW;
+            factoryInfo.verUI = facInfo.verUI;
+        }
+
+        public FactoryInfo GetFactoryInfo()
+        {
+            return factoryInfo;
+        }
+
+        public bool IsConnected()
+        {
+            return (flags & 0x01) == 0x01;
+        }
+
+        public Byte GetMoreDetails()
+        {
+            return (byte)(flags & 0x02);
+        }
+
+        public bool IsGenericConnection()
+        {
+            // Exactly 0x01 means open but not linked to a probed device, which is the state
+            // Open_SetGenericPort leaves.
+            return flags == 0x01;
+        }
+
+        public void SetPort(int baudrate, Parity parity, Byte databits, StopBits stopbits)
+        {
+            try
+            {
+                port.BaudRate = (baudrate);
+                port.Parity = (parity);
+                port.DataBits = (databits);
+                port.StopBits = (stopbits);
+                port.Handshake = Handshake.None;
+
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error attempting to set port: " + ex.ToString());
+            }
+
+        }
+
+        public void SetBaud(int baudrate)
+        {
+            port.BaudRate = baudrate;
+        }
+
+        public void SetParity(Parity parity)
+        {
+            port.Parity = parity;
+        }
+
+        public void SetDatabits(Byte databits)
+        {
+            port.DataBits = databits;
+        }
+
+        public void SetStopbits(StopBits stopbits)
+        {
+            port.StopBits = stopbits;
+        }
+
+        public SerialPort GetPort()
+        {
+            return port;
+        }
+
+        public void SetPortMenuItem(Byte index, String text, bool checkable, bool connected, bool generic)
+        {
+            if (pmi == null)
+            {
+                pmi = new PortMenuItem(clickPMI_EH, checkChangedPMI_EH);
+            }
+
+            pmi.index = index;
+            pmi.Name = "mnuItmPORT" + index;
+            pmi.Text = text;
+            pmi.CheckOnClick = checkable;
+            pmi.connected = connected;
+            pmi.generic = generic;
+
+            pmi.SetCheckedChangedEventHandler();
+            pmi.SetClickEventHandler();
+        }
+
+        public void Disconnect(bool avoidPort)
+        {
+            if (port != null)
+            {
+                if (dataTrapper != null)
+                {
+                    // GetEventHandler returns a new delegate wrapping the same instance method;
+                    // delegate equality lets -= remove the one added earlier.
+                    port.DataReceived -= dataTrapper.GetEventHandler();
+                }
+
+                // avoidPort=true clears bit 1 so the port is marked not free to probe again.
+                SetDetails(false, !avoidPort);
+                SetPortMenuItem(this.pmi.index, port.PortName, false, false, true);
+
+                pmi.connected = false;
+                pmi.Checked = false;
+                factoryInfo = null;
+            }
+
+            try
+            {
+                if (port.IsOpen)
+                {
+                    GC.KeepAlive(port.BaseStream);
+                    // Undoes the GC.SuppressFinalize applied to BaseStream when the port was
+                    // opened.
+                    GC.ReRegisterForFinalize(port.BaseStream);
+                    port.Close();
+                }
+
+                port.Dispose();
+
+                if (dataTrapper != null)
+                {
+                    dataTrapper.Dispose();
+                    dataTrapper = null;
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error disconnecting device!: " + ex.ToString());
+            }
+        }
+
+        public void Dispose()
+        {
+            if (port != null)
+            {
+                // Close is retried every 50 ms until IsOpen reports false.
+                while (port.IsOpen)
+                {
+                    port.Close();
+                    Thread.Sleep(50);
+                }
+                port.Dispose();
+            }
+
+            flags = 0x00;
+        }
+    }
+}
