@@ -124,7 +124,7 @@ namespace NodeGatewayUtil
         /// and still be usable with the given encoding.</param>
         /// <param name="encoding">The encoding of the terminatorStr and the binary reading process.</param>
         /// <returns></returns>
-        public static byte[] EncodeTerminator(ushort spacingTerminatorDuration, short minBytesBeforeTerminator, String terminatorStr, Encoding encoding)
+        public static byte[] EncodeTerminator(ushort spacingTerminatorDuration, short minBytesBeforeTerminator, String terminatorStr, Encoding encoding = null)
         {
             if (terminatorStr == null)
             {
@@ -290,7 +290,7 @@ namespace NodeGatewayUtil
         }
 
         // Traps any packet pattern that is delivered that ends with the specified terminator.
-        public void SetTrap(Byte[] terminator, uint timeout, Encoding encoding)
+        public void SetTrap(Byte[] terminator, uint timeout, Encoding encoding = null)
         {
             outcome = 0x00;
             trappedCharCount = 0;

@@ -29,6 +29,11 @@ namespace NodeGatewayUtil
         public MainForm()
         {
             InitializeComponent();
+            // The Factory, Terminal and Firmware tabs stay hidden until the unlock code or the
+            // Options menu adds them.
+            tabsControl.TabPages.Remove(tabFACTORY);
+            tabsControl.TabPages.Remove(tabTERMINAL);
+            tabsControl.TabPages.Remove(tabFIRMWARE);
             // cc must exist before pm, because pm is handed cc's open and close methods.
             cc = new ConnectionCollection(this, SerialPort.GetPortNames());
             pm = new PortManager(cc.Open_SetGenericPort, cc.CloseGenericPort);

@@ -9,6 +9,28 @@ namespace NodeGatewayUtil
     public class UICommands
     {
         /// <summary>
+        /// Framing bytes of the device protocol.
+        /// </summary>
+        public enum PktControl : byte
+        {
+            SOH = 0x01,
+            ACK = 0x06,
+            CR = 0x0D,
+            NAK = 0x15,
+            CAN = 0x18
+        }
+
+        /// <summary>
+        /// Status byte that follows a NAK from the device.
+        /// </summary>
+        public enum BLD_Resps : byte
+        {
+            UNRECOG = 0x01,
+            BAD_PARAM = 0x02,
+            BUSY = 0x03
+        }
+
+        /// <summary>
         /// Formats a packed manufacture date as DD-MMM-YYYY. GetFactoryInfoFromForm parses this
         /// format back, so the two must stay in step.
         /// </summary>

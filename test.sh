@@ -1,0 +1,16 @@
+#!/usr/bin/env bash
+# Builds the program and the tests, then runs every test under Xvfb (the tests create the form).
+set -e
+cd "$(dirname "$0")"
+dotnet build src/NodeGatewayUtil.csproj -nologo -v q
+dotnet build tests/NodeGatewayUtil.Tests.csproj -nologo -v q
+
+cd tests/bin/Debug/net48
+set +e
+# Mono's Windows Forms traces every WM_SETREDRAW the terminal sends; those lines are left out.
+xvfb-run -a mono xunit.console.exe NodeGatewayUtil.Tests.dll -parallel none -noshadow \
+    | grep --line-buffered -v '^SendMessage (' | tee /tmp/ngu-test.log
+rc=${PIPESTATUS[0]}
+# One plain closing line for CI: "N passed, N failed".
+awk -F'[:,]' '/Total:/ { print $2-$4-$6-$8 " passed, " $4+$6 " failed" }' /tmp/ngu-test.log | tail -1
+exit $rc

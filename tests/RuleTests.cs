@@ -1,0 +1,46 @@
+using System.Threading;
+using Xunit;
+
+namespace NodeGatewayUtil.Tests
+{
+    /// <summary>Rules the jobs rest on that need no device.</summary>
+    public class RuleTests
+    {
+        [Fact]
+        public void MfgDateRoundTripsThroughTheForm()
+        {
+            ushort packed = (ushort)((24 << 9) | (3 << 5) | 5);
+            string shown = UICommands.MfgDateToStr(packed);
+            Assert.Equal("05-Mar-2024", shown);
+
+            UICommands.FactoryInfo fi = UICommands.GetFactoryInfoFromForm("Node", 'S', "1.2 build 345", '3',
+                "1001", shown, false, 'E');
+            Assert.Equal(packed, fi.mfgDate);
+            Assert.Equal(1, fi.verFW_maj);
+            Assert.Equal(2, fi.verFW_min);
+            Assert.Equal(345, fi.verFW_bld);
+            Assert.Equal(1001u, fi.sernum);
+            Assert.Equal("MMM", UICommands.numToMonthStrCat(0));
+        }
+
+        [Fact]
+        public void EncodeTerminatorLaysOutSpacingCountAndPattern()
+        {
+            byte[] enc = DataTrapper.EncodeTerminator(120, 0x0102, "\r\n");
+            Assert.Equal(new byte[] { 0x50, 0x02, 0x01, 0x0D, 0x0A }, enc);
+        }
+
+        [Fact]
+        public void TrapWithNoDataAbortsOnTimeout()
+        {
+            DataTrapper dt = new DataTrapper();
+            dt.SetTrap(DataTrapper.EncodeTerminator(0, 0, "\r"), 100);
+            Assert.True(dt.IsSet());
+            Thread.Sleep(600);
+            Assert.False(dt.IsSet());
+            Assert.True(dt.IsAborted());
+            Assert.False(dt.IsTriggered());
+            Assert.Null(dt.GetCaptured());
+        }
+    }
+}
