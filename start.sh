@@ -1,10 +1,14 @@
 #!/usr/bin/env bash
-# Builds the program if needed, starts the stand-in devices, then the program under Mono.
+# Builds if needed, starts the stand-in devices (Node on /dev/ttyUSB0, Gateway on /dev/ttyUSB1),
+# then the program under Mono from the exe's folder. The stand-ins stop when the program ends.
 set -e
 cd "$(dirname "$0")"
+source stubs/standins.sh
+build_stubs
 dotnet build src/NodeGatewayUtil.csproj -nologo -v q > /dev/null
 
-# Stand-in devices: none yet.
+start_standins "$PWD/stubs/bin/logs"
+trap stop_standins EXIT
 
 cd src/bin/Debug/net48
-exec mono NodeGatewayUtil.exe
+mono NodeGatewayUtil.exe

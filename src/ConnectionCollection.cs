@@ -467,16 +467,17 @@ namespace NodeGatewayUtil
                             Console.WriteLine("Error attempting to open port: " + ex.ToString());
                         }
 
-                        if (!portOpenFailure)
+                        if (portOpenFailure)
                         {
-                            ph.dataTrapper = new DataTrapper();
-
-                            ph.SetDataRXHandler(ph.dataTrapper.GetEventHandler());
-                            ph.dataTrapper.AddListener(new DataTrapper.IncomingData(formRef.IncomingData));
+                            break;
                         }
 
-                        // Marked connected even when Open failed, so the port shows as a generic
-                        // connection in either case.
+                        ph.dataTrapper = new DataTrapper();
+
+                        ph.SetDataRXHandler(ph.dataTrapper.GetEventHandler());
+                        ph.dataTrapper.AddListener(new DataTrapper.IncomingData(formRef.IncomingData));
+
+                        // Marked connected but not linked: a generic connection.
                         ph.SetDetails(true, false);
                     }
                     ph.pmi.connected = true;
@@ -485,7 +486,6 @@ namespace NodeGatewayUtil
 
                     formRef.RefreshPMI();
 
-                    // If Open threw, BaseStream may be unavailable and this call can throw.
                     GC.SuppressFinalize(port.BaseStream);
                     break;
                 }

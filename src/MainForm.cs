@@ -492,6 +492,9 @@ namespace NodeGatewayUtil
                 {
                     tabsControl.TabPages.Add(tabFACTORY);
                     tabsControl.SelectTab(tabFACTORY);
+                    // Device scanning stays behind the unlock code.
+                    mnuItmSCAN_NOW.Enabled = true;
+                    mnuItmSCANADDEDPORTS.Enabled = true;
                 }
             }
         }

@@ -52,6 +52,33 @@ namespace NodeGatewayUtil
         public void SetDataRXHandler(SerialDataReceivedEventHandler dataRX)
         {
             port.DataReceived += dataRX;
+
+            // Mono's SerialPort never raises DataReceived, so there a background thread polls the
+            // open port and calls the same handler while bytes wait. It ends when the port closes.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                SerialPort polled = port;
+                Thread pollRX = new Thread(() =>
+                {
+                    try
+                    {
+                        while (polled.IsOpen)
+                        {
+                            if (polled.BytesToRead > 0)
+                            {
+                                dataRX(polled, null);
+                            }
+                            Thread.Sleep(20);
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // The port closed under the poll.
+                    }
+                });
+                pollRX.IsBackground = true;
+                pollRX.Start();
+            }
         }
 
         public String GetName()

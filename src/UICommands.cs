@@ -130,9 +130,8 @@ namespace NodeGatewayUtil
                 if (capData[capPtr] == (byte)PktControl.NAK)
                 {
                     Console.Write("Failure to get factory information! ");
-                    // The status byte is read at a fixed index 1, not at capPtr+1. It only matches
-                    // the NAK's status byte when the NAK is the first captured byte.
-                    byte capDataState = (byte)capData[1];
+                    // The status byte follows the NAK.
+                    byte capDataState = (byte)capData[capPtr + 1];
                     switch (capDataState)
                     {
                         case (byte)BLD_Resps.UNRECOG:

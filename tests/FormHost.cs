@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -63,6 +64,44 @@ namespace NodeGatewayUtil.Tests
             else ((Button)c).PerformClick();
         });
 
+        public ConnectionCollection Cc => Get<ConnectionCollection>("cc");
+
+        public PortHandle Handle(string port) => Ui(() => Cc.phs.Find(ph => ph.GetName() == port));
+
+        /// <summary>Types keys on the main window, as the user types the unlock code.</summary>
+        public void Type(string keys)
+        {
+            foreach (char c in keys) Call("MainForm_KeyPress", Form, new KeyPressEventArgs(c));
+        }
+
+        public void Unlock()
+        {
+            DateTime now = DateTime.Now;
+            Type("\u001B" + "FACTORY " + now.Year.ToString().Substring(0, 2) + now.Day + now.Month
+                + now.Year.ToString().Substring(2, 2));
+        }
+
+        /// <summary>Connections > Scan For Devices Now, waiting until the scan ends.</summary>
+        public void Scan()
+        {
+            Click("mnuItmSCAN_NOW");
+            WaitFor(() => Cc.scanBusy, 5000);
+            if (!WaitFor(() => !Cc.scanBusy, 60000)) throw new TimeoutException("scan did not end");
+        }
+
+        /// <summary>Checks a device in the Connections menu and waits for its record on the form.</summary>
+        public void Select(string port)
+        {
+            PortMenuItem pmi = Handle(port).pmi;
+            Ui(() => pmi.PerformClick());
+            WaitFor(() => Ui(() => Get<Label>("lblMODEL").Text) != "--");
+            // The check also starts an exclusivity pass on a worker thread that fills the form
+            // again; a user's pause lets it finish before the next action.
+            Thread.Sleep(500);
+        }
+
+        public string Text(string control) => Ui(() => Get<Control>(control).Text);
+
         public static bool WaitFor(Func<bool> condition, int ms = 15000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(ms);
@@ -82,24 +121,28 @@ namespace NodeGatewayUtil.Tests
             string text = null;
             WaitFor(() =>
             {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f.GetType().Name.Contains("MessageBox"))
-                    {
-                        text = (string)Member(f, "msgbox_text");
-                        f.Invoke((MethodInvoker)(() => f.Close()));
-                        return true;
-                    }
-                }
-                return false;
+                Form box = Application.OpenForms.Cast<Form>()
+                    .FirstOrDefault(f => f.GetType().Name.Contains("MessageBox") && f.IsHandleCreated && f.Visible);
+                if (box == null) return false;
+                text = (string)Member(box, "msgbox_text");
+                box.Invoke((MethodInvoker)(() => box.Close()));
+                // Mono's modal loop sees the close only at its next message, so one more is sent.
+                box.BeginInvoke((MethodInvoker)(() => { }));
+                return true;
             }, ms);
             return text;
         }
 
+        /// <summary>
+        /// Closes the form as Options > Exit does. The ports it opened are closed too, as the end
+        /// of the process would close them, so the next test finds the stand-ins free.
+        /// </summary>
         public void Dispose()
         {
+            ConnectionCollection cc = Cc;
             if (!Form.IsDisposed) Ui(() => Form.Close());
             thread.Join(15000);
+            foreach (PortHandle ph in cc.phs) ph.GetPort().Close();
         }
     }
 }

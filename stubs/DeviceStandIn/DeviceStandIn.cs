@@ -1,0 +1,261 @@
+/*
+ * DeviceStandIn: a plain stand-in for one Node or Gateway field device on one serial port.
+ * It is not the device's firmware; it answers the commands NodeGatewayUtil sends, framed as the
+ * program writes and reads them, so the program can be run and tested with no hardware.
+ *
+ * Usage: mono DeviceStandIn.exe <port path> <model> <serial number> [lowest UI version]
+ *   e.g. mono DeviceStandIn.exe /dev/ttyUSB0 Node 1001
+ *
+ * It opens a pseudo-terminal, links its slave at the port path (Mono lists /dev/ttyUSBn) and
+ * keeps only the master, so it sees the program open the port and close it (hang-up). Every
+ * command and reply is logged to stdout. The link is removed when it ends.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Threading;
+using Mono.Unix;
+using Mono.Unix.Native;
+
+class DeviceStandIn
+{
+    [StructLayout(LayoutKind.Sequential)]
+    struct PollFd
+    {
+        public int fd;
+        public short events;
+        public short revents;
+    }
+
+    [DllImport("libc", SetLastError = true)] static extern int posix_openpt(int flags);
+    [DllImport("libc", SetLastError = true)] static extern int grantpt(int fd);
+    [DllImport("libc", SetLastError = true)] static extern int unlockpt(int fd);
+    [DllImport("libc", SetLastError = true)] static extern IntPtr ptsname(int fd);
+    [DllImport("libc", SetLastError = true)] static extern int poll([In, Out] PollFd[] fds, uint nfds, int timeout);
+    [DllImport("libc", SetLastError = true)] static extern IntPtr read(int fd, byte[] buf, IntPtr count);
+    [DllImport("libc", SetLastError = true)] static extern IntPtr write(int fd, byte[] buf, IntPtr count);
+    [DllImport("libc", SetLastError = true)] static extern int open(string path, int flags);
+    [DllImport("libc", SetLastError = true)] static extern int close(int fd);
+    [DllImport("libc", SetLastError = true)] static extern int symlink(string target, string link);
+    [DllImport("libc", SetLastError = true)] static extern int unlink(string path);
+
+    const int O_RDWR = 2, O_NOCTTY = 0x100;
+    const short POLLIN = 1, POLLHUP = 0x10;
+
+    const byte SOH = 0x01, ACK = 0x06, CR = 0x0D, NAK = 0x15, CAN = 0x18, ESC = 0x1B;
+    const byte UNRECOG = 0x01; // NAK status, as BLD_Resps.UNRECOG in the program
+    const byte VERSION = (byte)'B'; // this device's UI version
+
+    enum Mode { Normal, WfiData, Echo, Sdi, Asleep }
+
+    static int master;
+    static volatile bool running = true;
+
+    string model;
+    uint sernum;
+    byte lowestUI;
+    byte verHW = (byte)'1';
+    byte optsRadio;
+    ushort mfgDate = 0x2681;
+
+    Mode mode = Mode.Normal;
+    readonly List<byte> rx = new List<byte>();
+    bool portOpen;
+    DateTime sohDue = DateTime.MaxValue;
+
+    static void Main(string[] args)
+    {
+        if (args.Length < 3)
+        {
+            Console.Error.WriteLine("usage: DeviceStandIn.exe <port path> <model> <serial> [lowest UI version]");
+            Environment.Exit(2);
+        }
+        DeviceStandIn dev = new DeviceStandIn();
+        string link = args[0];
+        dev.model = args[1].Length > 10 ? args[1].Substring(0, 10) : args[1];
+        dev.sernum = uint.Parse(args[2]);
+        dev.lowestUI = (byte)(args.Length > 3 ? args[3][0] : 'A');
+        dev.optsRadio = (byte)(dev.model.Contains("Gateway") ? 'E' : 'D');
+
+        master = posix_openpt(O_RDWR | O_NOCTTY);
+        if (master < 0 || grantpt(master) != 0 || unlockpt(master) != 0)
+        {
+            Console.Error.WriteLine("cannot open a pseudo-terminal");
+            Environment.Exit(1);
+        }
+        string slave = Marshal.PtrToStringAnsi(ptsname(master));
+        // Opening and closing the slave once puts the master in its hang-up state, so the first
+        // open by the program is seen like any later one.
+        close(open(slave, O_RDWR | O_NOCTTY));
+        unlink(link);
+        if (symlink(slave, link) != 0)
+        {
+            Console.Error.WriteLine("cannot link " + link + " to " + slave);
+            Environment.Exit(1);
+        }
+        // SIGTERM or SIGINT ends the loop, so the link is removed.
+        UnixSignal[] stop = { new UnixSignal(Signum.SIGTERM), new UnixSignal(Signum.SIGINT) };
+        new Thread(() => { UnixSignal.WaitAny(stop); running = false; }) { IsBackground = true }.Start();
+        Console.WriteLine(dev.model + " " + dev.sernum + " on " + link + " (" + slave + ")");
+        dev.Run();
+        unlink(link);
+        Console.WriteLine("ended");
+    }
+
+    void Run()
+    {
+        PollFd[] fds = new PollFd[1];
+        byte[] buf = new byte[4096];
+        while (running)
+        {
+            fds[0].fd = master;
+            fds[0].events = POLLIN;
+            fds[0].revents = 0;
+            poll(fds, 1, 20);
+            if ((fds[0].revents & POLLHUP) != 0)
+            {
+                if (portOpen)
+                {
+                    Console.WriteLine("port closed");
+                    portOpen = false;
+                    rx.Clear();
+                    mode = Mode.Normal;
+                    sohDue = DateTime.MaxValue;
+                }
+                Thread.Sleep(20);
+                continue;
+            }
+            if (!portOpen)
+            {
+                Console.WriteLine("port opened");
+                portOpen = true;
+                // The firmware sends SOH after the DTR reset that an open gives.
+                sohDue = DateTime.Now.AddMilliseconds(500);
+            }
+            if ((fds[0].revents & POLLIN) != 0)
+            {
+                int n = (int)read(master, buf, (IntPtr)buf.Length);
+                if (n > 0)
+                {
+                    rx.AddRange(buf.Take(n));
+                    Console.WriteLine("<< " + Hex(buf, n));
+                }
+            }
+            if (DateTime.Now >= sohDue)
+            {
+                sohDue = DateTime.MaxValue;
+                Send(SOH);
+            }
+            Process();
+        }
+    }
+
+    static string Hex(IList<byte> data, int count)
+    {
+        StringBuilder sb = new StringBuilder();
+        for (int i = 0; i < count; i++) sb.Append(data[i].ToString("X2")).Append(' ');
+        return sb.ToString().TrimEnd();
+    }
+
+    static void Send(params byte[] data)
+    {
+        write(master, data, (IntPtr)data.Length);
+        Console.WriteLine(">> " + Hex(data, data.Length));
+    }
+
+    /// <summary>Sends a reply 60 ms after its command, as the device answers.</summary>
+    static void Reply(params byte[] data)
+    {
+        Thread.Sleep(60);
+        Send(data);
+    }
+
+    static byte[] Join(params object[] parts)
+    {
+        List<byte> all = new List<byte>();
+        foreach (object p in parts)
+        {
+            if (p is byte b) all.Add(b);
+            else all.AddRange((IEnumerable<byte>)p);
+        }
+        return all.ToArray();
+    }
+
+    void Process()
+    {
+        int used;
+        while (rx.Count > 0 && (used = Handle()) > 0)
+        {
+            rx.RemoveRange(0, used);
+        }
+    }
+
+    /// <summary>
+    /// Handles the command at the start of rx and returns how many bytes it took, or 0 when
+    /// more bytes are needed.
+    /// </summary>
+    int Handle()
+    {
+        switch (mode)
+        {
+            case Mode.WfiData:
+                if (rx.Count < 8) return 0;
+                verHW = rx[0];
+                optsRadio = rx[1];
+                sernum = (uint)(rx[2] | rx[3] << 8 | rx[4] << 16 | rx[5] << 24);
+                mfgDate = (ushort)(rx[6] | rx[7] << 8);
+                mode = Mode.Normal;
+                Console.WriteLine("factory record written: serial " + sernum);
+                Reply(ACK, CR);
+                return 8;
+        }
+
+        if (rx[0] == ESC)
+        {
+            if (rx.Count < 3) return 0;
+            if (rx[1] == CAN && rx[2] == CR)
+            {
+                Reply(ACK, CR);
+                return 3;
+            }
+            if (rx[1] == 'U' && rx[2] == 'I')
+            {
+                if (rx.Count < 5) return 0;
+                if (rx[4] == CR)
+                {
+                    if (rx[3] < lowestUI) Reply(NAK, lowestUI, CR);
+                    else Reply(ACK, VERSION, CR);
+                    return 5;
+                }
+            }
+        }
+        else if (rx[0] == SOH)
+        {
+            if (rx.Count < 5) return 0;
+            string cmd = Encoding.ASCII.GetString(rx.ToArray(), 1, 3);
+            if (rx[4] == CR)
+            {
+                switch (cmd)
+                {
+                    case "RFI":
+                        byte[] name = new byte[10];
+                        Encoding.ASCII.GetBytes(model, 0, model.Length, name, 0);
+                        Reply(Join(ACK, name, verHW, optsRadio, (byte)1, (byte)2, (byte)7, (byte)0,
+                            (byte)'S', VERSION, BitConverter.GetBytes(sernum), BitConverter.GetBytes(mfgDate), CR));
+                        return 5;
+                    case "WFI":
+                        mode = Mode.WfiData;
+                        return 5;
+                }
+            }
+        }
+
+        // Anything else, up to a CR, is not recognised.
+        int end = rx.IndexOf(CR);
+        if (end < 0) return 0;
+        Reply(NAK, UNRECOG, CR);
+        return end + 1;
+    }
+}
