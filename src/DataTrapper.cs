@@ -507,9 +507,8 @@ namespace NodeGatewayUtil
                 {
                     index++;
 
-                    // With >= the loop stops one position before the last possible start, so a
-                    // match that sits exactly at the end of the capture returns -1.
-                    if (index + subLen >= strLen)
+                    // The last possible start, index + subLen == strLen, is tested too.
+                    if (index + subLen > strLen)
                     {
                         // indexOf will return -1 if subString isn't found.
                         index = -1;
@@ -532,14 +531,14 @@ namespace NodeGatewayUtil
 
             Int32 startIdx = index;
 
-            // The loop stops with the same >= rule; if the terminator is not found, index ends
-            // where it still passes the check below, so the text up to near the end is returned.
+            // The loop tests every start up to the end of the capture; if the terminator is not
+            // found, index ends past the last start and "" is returned.
             if (index + termLen <= temp.Length)
             {
                 while (!temp.Substring(index, termLen).Equals(terminator))
                 {
                     index++;
-                    if (index + termLen >= temp.Length)
+                    if (index + termLen > temp.Length)
                     {
                         break;
                     }

@@ -1234,12 +1234,12 @@ namespace NodeGatewayUtil
 
         private bool SDTest(PortHandle ph)
         {
-            return false;
+            return UICommands.CheckSDCard(ph);
         }
 
         private bool CellModemTest(PortHandle ph)
         {
-            return false;
+            return UICommands.CheckCellModem(ph);
         }
 
         private bool FlashTest(PortHandle ph)

@@ -624,6 +624,57 @@ namespace NodeGatewayUtil
             }
             return false;
         }
+        /// <summary>
+        /// Sends SDC: the gateway checks its SD card. Success requires ACK as the first reply byte.
+        /// </summary>
+        public static bool CheckSDCard(PortHandle ph)
+        {
+            return AckedCommand(ph, 'S', 'D', 'C');
+        }
+
+        /// <summary>
+        /// Sends CMT: the gateway checks its cell modem link. Success requires ACK as the first
+        /// reply byte.
+        /// </summary>
+        public static bool CheckCellModem(PortHandle ph)
+        {
+            return AckedCommand(ph, 'C', 'M', 'T');
+        }
+
+        private static bool AckedCommand(PortHandle ph, char c1, char c2, char c3)
+        {
+            SerialPort port = ph.GetPort();
+            if (port != null && port.IsOpen)
+            {
+                byte[] payload = new byte[5];
+                payload[0] = (byte)PktControl.SOH;
+                payload[1] = (byte)c1;
+                payload[2] = (byte)c2;
+                payload[3] = (byte)c3;
+                payload[4] = (byte)PktControl.CR;
+                port.Write(payload, 0, 5);
+                DataTrapper dt = ph.dataTrapper;
+                dt.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
+                while (dt.IsSet())
+                {
+                    Thread.Sleep(20);
+                }
+
+                if (dt.IsTriggered())
+                {
+                    string output = dt.GetCaptured();
+                    if (output != null && output.Length >= 1)
+                    {
+                        if (output[0] == (byte)PktControl.ACK)
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+            return false;
+        }
+
         public static bool EraseFlash(PortHandle ph, int address, ushort len)
         {
             System.IO.Ports.SerialPort port = ph.GetPort();

@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Threading;
 using Xunit;
 
@@ -28,6 +29,25 @@ namespace NodeGatewayUtil.Tests
         {
             byte[] enc = DataTrapper.EncodeTerminator(120, 0x0102, "\r\n");
             Assert.Equal(new byte[] { 0x50, 0x02, 0x01, 0x0D, 0x0A }, enc);
+        }
+
+        /// <summary>A trap that caught text, as one received chunk.</summary>
+        static DataTrapper Caught(string text)
+        {
+            DataTrapper dt = new DataTrapper();
+            BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+            ((string[])typeof(DataTrapper).GetField("captured", own).GetValue(dt))[0] = text;
+            dt.outcome = DataTrapper.OUTCOME_TriggeredTerminator;
+            return dt;
+        }
+
+        [Fact]
+        public void SeekToAndExtractToTestTheLastPosition()
+        {
+            Assert.Equal(5, Caught("0R0!0+").SeekTo(2, "+"));
+            Assert.Equal(-1, Caught("0R0!07.5").SeekTo(2, "+"));
+            Assert.Equal("7.5", Caught("0+7.5\r\n").ExtractTo(2, "\r\n"));
+            Assert.Equal("", Caught("0+7.5\r").ExtractTo(2, "\r\n"));
         }
 
         [Fact]

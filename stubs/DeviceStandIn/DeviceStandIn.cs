@@ -44,7 +44,7 @@ class DeviceStandIn
     const int O_RDWR = 2, O_NOCTTY = 0x100;
     const short POLLIN = 1, POLLHUP = 0x10;
 
-    const byte SOH = 0x01, ACK = 0x06, CR = 0x0D, NAK = 0x15, CAN = 0x18, ESC = 0x1B;
+    const byte SOH = 0x01, ACK = 0x06, LF = 0x0A, CR = 0x0D, NAK = 0x15, CAN = 0x18, ESC = 0x1B;
     const byte UNRECOG = 0x01; // NAK status, as BLD_Resps.UNRECOG in the program
     const byte VERSION = (byte)'B'; // this device's UI version
 
@@ -59,6 +59,17 @@ class DeviceStandIn
     byte verHW = (byte)'1';
     byte optsRadio;
     ushort mfgDate = 0x2681;
+
+    // Fixture readings: box temperature in hundredths of a degree C, battery in mV, the solar
+    // current of the fixture's 10 mA source (raw) and the LoRa RSSI with no antenna.
+    const short TEMPERATURE = 2350, BATTERY_MV = 3700, SOLAR_RAW = 300, LORA_RSSI = -30;
+
+    double clockBase = (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+    DateTime clockSetAt = DateTime.UtcNow;
+    uint alarm;
+    bool led;
+    bool sdiHigh; // the SDI-12 fixture's input: 12 V when set, else 7.5 V
+    readonly Dictionary<uint, byte> flash = new Dictionary<uint, byte>(); // erased bytes read 0xFF
 
     Mode mode = Mode.Normal;
     readonly List<byte> rx = new List<byte>();
@@ -149,7 +160,32 @@ class DeviceStandIn
                 Send(SOH);
             }
             Process();
+            if (mode == Mode.Asleep && Clock() >= alarm)
+            {
+                Console.WriteLine("alarm: awake");
+                mode = Mode.Normal;
+                Send(ACK, CR);
+            }
         }
+    }
+
+    /// <summary>The device's real-time clock, in Unix seconds.</summary>
+    double Clock()
+    {
+        return clockBase + (DateTime.UtcNow - clockSetAt).TotalSeconds;
+    }
+
+    uint UInt32At(int i)
+    {
+        return (uint)(rx[i] | rx[i + 1] << 8 | rx[i + 2] << 16 | rx[i + 3] << 24);
+    }
+
+    /// <summary>Length of the bytes at the end of rx that may begin ESC CAN CR.</summary>
+    int PartialStop()
+    {
+        int n = rx.Count;
+        if (n >= 2 && rx[n - 2] == ESC && rx[n - 1] == CAN) return 2;
+        return rx[n - 1] == ESC ? 1 : 0;
     }
 
     static string Hex(IList<byte> data, int count)
@@ -192,6 +228,57 @@ class DeviceStandIn
         }
     }
 
+    /// <summary>Handles a command with binary arguments; false when its frame is wrong.</summary>
+    bool Framed(string cmd, int length)
+    {
+        if (cmd.StartsWith("EF"))
+        {
+            // EF's frame ends at its CR; the zero bytes after it fill its length.
+            if (rx[9] != CR) return false;
+            uint sector = UInt32At(3) & 0xFFFFF000;
+            for (uint a = sector; a < sector + 0x1000; a++) flash.Remove(a);
+            Console.WriteLine("flash sector erased at 0x" + sector.ToString("X"));
+            Reply(ACK, CR);
+            return true;
+        }
+        if (rx[length - 1] != CR) return false;
+        if (cmd == "STS")
+        {
+            led = rx[4] != 0;
+            Console.WriteLine("LED " + (led ? "on" : "off"));
+            Reply(ACK, CR);
+        }
+        else if (cmd == "WDT")
+        {
+            clockBase = UInt32At(4);
+            clockSetAt = DateTime.UtcNow;
+            Reply(ACK, CR);
+        }
+        else if (cmd == "ALR")
+        {
+            if (rx[4] != 'M') return false;
+            alarm = UInt32At(5);
+            Reply(ACK, CR);
+        }
+        else if (cmd.StartsWith("WF"))
+        {
+            uint address = UInt32At(3);
+            for (int i = 0; i < length - 10; i++) flash[address + (uint)i] = rx[9 + i];
+            Reply(ACK, CR);
+        }
+        else
+        {
+            uint address = UInt32At(3);
+            byte[] data = new byte[rx[7] | rx[8] << 8];
+            for (int i = 0; i < data.Length; i++)
+            {
+                data[i] = flash.TryGetValue(address + (uint)i, out byte b) ? b : (byte)0xFF;
+            }
+            Reply(Join(ACK, data, CR));
+        }
+        return true;
+    }
+
     /// <summary>
     /// Handles the command at the start of rx and returns how many bytes it took, or 0 when
     /// more bytes are needed.
@@ -212,14 +299,53 @@ class DeviceStandIn
                 return 8;
         }
 
+        bool stop = rx.Count >= 3 && rx[0] == ESC && rx[1] == CAN && rx[2] == CR;
+        switch (mode)
+        {
+            case Mode.Echo:
+                // Every byte comes back until ESC CAN CR.
+                int upTo = 0;
+                while (upTo <= rx.Count - 3 && !(rx[upTo] == ESC && rx[upTo + 1] == CAN && rx[upTo + 2] == CR)) upTo++;
+                if (upTo > rx.Count - 3) upTo = rx.Count - PartialStop();
+                if (upTo > 0)
+                {
+                    Send(rx.Take(upTo).ToArray());
+                    return upTo;
+                }
+                if (!stop) return 0;
+                break;
+            case Mode.Asleep:
+                if (rx[0] == ESC && rx.Count < 3) return 0;
+                if (!stop) return 1; // asleep: anything else is lost
+                break;
+            case Mode.Sdi:
+                if (stop) break;
+                int lineEnd = rx.IndexOf(CR);
+                if (lineEnd < 0) return 0;
+                string line = Encoding.ASCII.GetString(rx.ToArray(), 0, lineEnd);
+                if (line == "@S")
+                {
+                    sdiHigh = !sdiHigh;
+                    Console.WriteLine("SDI-12 fixture input " + (sdiHigh ? "12 V" : "7.5 V"));
+                }
+                else if (line == "?R0!")
+                {
+                    // The half-duplex SDI-12 line carries the command back before the sensor's
+                    // answer: address, then its reading.
+                    Reply(Join(Encoding.ASCII.GetBytes("?R0!0+" + (sdiHigh ? "12.02" : "7.49")), CR, LF));
+                }
+                return lineEnd + 1;
+        }
+        if (stop)
+        {
+            mode = Mode.Normal;
+            Reply(ACK, CR);
+            return 3;
+        }
+
         if (rx[0] == ESC)
         {
             if (rx.Count < 3) return 0;
-            if (rx[1] == CAN && rx[2] == CR)
-            {
-                Reply(ACK, CR);
-                return 3;
-            }
             if (rx[1] == 'U' && rx[2] == 'I')
             {
                 if (rx.Count < 5) return 0;
@@ -248,7 +374,57 @@ class DeviceStandIn
                     case "WFI":
                         mode = Mode.WfiData;
                         return 5;
+                    case "GBT":
+                        Reply(Join(ACK, BitConverter.GetBytes(TEMPERATURE), CR));
+                        return 5;
+                    case "GBV":
+                        Reply(Join(ACK, BitConverter.GetBytes(BATTERY_MV), CR));
+                        return 5;
+                    case "PVC":
+                        Reply(Join(ACK, BitConverter.GetBytes(SOLAR_RAW), CR));
+                        return 5;
+                    case "LRT":
+                        Reply(Join(ACK, BitConverter.GetBytes(LORA_RSSI), CR));
+                        return 5;
+                    case "RDT":
+                        Reply(Join(ACK, BitConverter.GetBytes((uint)Clock()), CR));
+                        return 5;
+                    case "SLP":
+                        Reply(ACK, CR);
+                        Console.WriteLine("asleep until " + alarm);
+                        mode = Mode.Asleep;
+                        return 5;
+                    case "SDI":
+                        Reply(ACK, CR);
+                        mode = Mode.Sdi;
+                        return 5;
+                    case "UEM":
+                        Reply(ACK, CR);
+                        mode = Mode.Echo;
+                        return 5;
+                    case "SDC": // SD card check: a gateway has one
+                    case "CMT": // cell modem check: a gateway has one
+                        if (!model.Contains("Gateway")) break;
+                        Reply(ACK, CR);
+                        return 5;
                 }
+            }
+
+            // Commands with binary arguments: the frame length is known from their letters.
+            int length = 0;
+            if (cmd == "STS") length = 6;
+            else if (cmd == "WDT") length = 9;
+            else if (cmd == "ALR") length = 10;
+            else if (cmd.StartsWith("EF") || cmd.StartsWith("WF") || cmd.StartsWith("RF"))
+            {
+                if (rx.Count < 9) return 0;
+                int n = rx[7] | rx[8] << 8;
+                length = cmd[0] == 'R' ? 10 : 10 + n;
+            }
+            if (length > 0)
+            {
+                if (rx.Count < length) return 0;
+                if (Framed(cmd, length)) return length;
             }
         }
 
