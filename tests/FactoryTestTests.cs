@@ -34,6 +34,8 @@ namespace NodeGatewayUtil.Tests
 
             host.Click("btn" + prefix + "_AUTOTEST");
             string last = "chk" + prefix + "_ALARMWAKE_TEST";
+            // The checks turn red while the auto test runs and black as each one ends.
+            FormHost.WaitFor(() => host.Ui(() => host.Get<CheckBox>(last).ForeColor) == Color.Red, 5000);
             FormHost.WaitFor(() => host.Ui(() => host.Get<CheckBox>(last).ForeColor) == Color.Black, 30000);
             foreach (string check in autoChecks) Assert.True(Passed(host, "chk" + prefix + "_" + check + "_TEST"), check);
 
