@@ -29,6 +29,7 @@ namespace NodeGatewayUtil
         public MainForm()
         {
             InitializeComponent();
+            this.HandleCreated += HandleCreatedEvent;
             // The Factory, Terminal and Firmware tabs stay hidden until the unlock code or the
             // Options menu adds them.
             tabsControl.TabPages.Remove(tabFACTORY);
@@ -1767,7 +1768,6 @@ namespace NodeGatewayUtil
                 string timeStr = DateTime.Now.ToString(termTimeFormStr) + ">";
                 rTxt.SelectionStart = termBodLen;
                 rTxt.SelectionLength = 0;
-                rTxt.SelectionColor = Color.DimGray;
                 // A newline is added before the stamp when the body does not already end with one,
                 // so each stamped entry starts its own line.
                 if (termBodLen > 0 && rTxt.Text[((termBodLen)-1)] != '\n')
@@ -1775,15 +1775,20 @@ namespace NodeGatewayUtil
                     timeStr = "\n" + timeStr;
                 }
                 rTxt.SelectedText = timeStr;
+                // The colour is set on the inserted text: Mono's RichTextBox throws when a colour
+                // set on an empty selection is followed by text holding a line break.
+                rTxt.Select(termBodLen, timeStr.Length);
+                rTxt.SelectionColor = Color.DimGray;
                 termBodLen += timeStr.Length;
             }
             rTxt.SelectionStart = termBodLen;
             rTxt.SelectionLength = 0;
-            rTxt.SelectionColor = color;
             int preTextLength = rTxt.TextLength;
             if (includeTimeStamp) rTxt.SelectedText = text + "\n";
             else rTxt.SelectedText = text;
             int postTextLength = rTxt.TextLength;
+            rTxt.Select(termBodLen, postTextLength - preTextLength);
+            rTxt.SelectionColor = color;
             // The body length grows by the real change in TextLength rather than by text.Length.
             termBodLen += postTextLength - preTextLength;
             SetCaretPosToEnd(rTxt);
@@ -1885,7 +1890,10 @@ namespace NodeGatewayUtil
 
         private void SaveOptions()
         {
-
+            // Written in the NAME=value format that ExecuteOptions reads at the next start.
+            File.WriteAllLines("options.txt", new string[] {
+                "FIRMWARE_TAB=" + (mnuItmSHOW_FIRMWARE.Checked ? "1" : "0"),
+                "TERMINAL_TAB=" + (mnuItmSHOW_TERMINAL.Checked ? "1" : "0") });
         }
 
         private void tmrTERMINAL_Tick(object sender, EventArgs e)
@@ -1950,7 +1958,18 @@ namespace NodeGatewayUtil
 
         private void inputNewFormatToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            MessageBox.Show("Not yet implemented!");
+            string format = Microsoft.VisualBasic.Interaction.InputBox(
+                "Time stamp format (.NET date/time format):", "Input New Format", termTimeFormStr);
+            try
+            {
+                if (format.Length == 0) throw new FormatException("The format is empty.");
+                DateTime.Now.ToString(format); // throws FormatException when the format is invalid
+                termTimeFormStr = format;
+            }
+            catch (FormatException ex)
+            {
+                MessageBox.Show("Time format not changed: " + ex.Message);
+            }
         }
 
         private void hHmmss24hourToolStripMenuItem_Click(object sender, EventArgs e)

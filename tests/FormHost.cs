@@ -21,7 +21,8 @@ namespace NodeGatewayUtil.Tests
 
         public FormHost(string options = "FIRMWARE_TAB=0\nTERMINAL_TAB=0\n")
         {
-            File.WriteAllText("options.txt", options);
+            // null keeps the options.txt that the last run saved.
+            if (options != null) File.WriteAllText("options.txt", options);
             ManualResetEvent shown = new ManualResetEvent(false);
             thread = new Thread(() =>
             {

@@ -1,4 +1,6 @@
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using System.Threading;
 using Xunit;
 
@@ -48,6 +50,37 @@ namespace NodeGatewayUtil.Tests
             Assert.Equal(-1, Caught("0R0!07.5").SeekTo(2, "+"));
             Assert.Equal("7.5", Caught("0+7.5\r\n").ExtractTo(2, "\r\n"));
             Assert.Equal("", Caught("0+7.5\r").ExtractTo(2, "\r\n"));
+        }
+
+        [Fact]
+        public void FormatDataInEachFormat()
+        {
+            MethodInfo format = typeof(MainForm).GetMethod("FormatData", BindingFlags.Instance | BindingFlags.NonPublic);
+            using (MainForm form = new MainForm())
+            {
+                string[] shown = Enumerable.Range(0, 5).Select(code => (string)format.Invoke(form, new object[] { "a\r", (byte)code })).ToArray();
+                Assert.Equal(new[] { "a\r", "61 0D ", "97 13 ", "141 015 ", "01100001 00001101 " }, shown);
+            }
+        }
+
+        [Fact]
+        public void DecodeLineTermsSkipsItemsThatAreNotBytes()
+        {
+            MethodInfo decode = typeof(MainForm).GetMethod("DecodeLineTerms", BindingFlags.Instance | BindingFlags.NonPublic);
+            using (MainForm form = new MainForm())
+            {
+                Assert.Equal("\r\n", decode.Invoke(form, new object[] { "13,abc,256,-1,10" }));
+            }
+        }
+
+        [Fact]
+        public void OptionsIgnoreCaseAndCommentsAndNeedANumberAboveZero()
+        {
+            using (FormHost host = new FormHost("firmware_tab = 2 // shown\nTERMINAL_TAB=yes // not a number\n"))
+            {
+                string[] tabs = host.Ui(() => host.Get<TabControl>("tabsControl").TabPages.Cast<TabPage>().Select(t => t.Name).ToArray());
+                Assert.Equal(new[] { "tabMAIN", "tabFIRMWARE" }, tabs);
+            }
         }
 
         [Fact]
