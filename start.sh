@@ -6,6 +6,7 @@ cd "$(dirname "$0")"
 source stubs/standins.sh
 build_stubs
 dotnet build src/NodeGatewayUtil.csproj -nologo -v q > /dev/null
+link_avrdude src/bin/Debug/net48
 
 start_standins "$PWD/stubs/bin/logs"
 trap stop_standins EXIT

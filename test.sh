@@ -9,6 +9,7 @@ dotnet build src/NodeGatewayUtil.csproj -nologo -v q
 dotnet build tests/NodeGatewayUtil.Tests.csproj -nologo -v q
 
 cd tests/bin/Debug/net48
+link_avrdude .
 # The tests share the stand-in devices; their logs are read from standins/.
 start_standins "$PWD/standins"
 trap stop_standins EXIT

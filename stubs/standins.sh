@@ -11,6 +11,13 @@ build_stubs() {
     export LD_PRELOAD="$STUBS/bin/ptymodem.so"
 }
 
+# link_avrdude DIR: the program starts avrdude.exe -C"avrdude.conf" from its working directory, as
+# it ships on Windows; here both are links to Debian's avrdude and its configuration.
+link_avrdude() {
+    ln -sf /usr/bin/avrdude "$1/avrdude.exe"
+    ln -sf /etc/avrdude.conf "$1/avrdude.conf"
+}
+
 # start_standins LOGDIR: logs go to LOGDIR/ttyUSB0.log and LOGDIR/ttyUSB1.log.
 start_standins() {
     mkdir -p "$1"

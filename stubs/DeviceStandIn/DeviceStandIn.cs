@@ -228,6 +228,75 @@ class DeviceStandIn
         }
     }
 
+    const byte STK_OK = 0x10, STK_INSYNC = 0x14, CRC_EOP = 0x20;
+
+    readonly byte[] program = Enumerable.Repeat((byte)0xFF, 128 * 1024).ToArray(); // ATmega1284P flash
+    int loadAddress; // word address
+    int extendedAddress;
+
+    /// <summary>
+    /// The bootloader's side of avrdude's arduino programmer (STK500 version 1), as an
+    /// optiboot-style bootloader answers after the DTR reset. Returns the bytes taken, -1 when
+    /// more are needed, or 0 when rx does not start with such a command.
+    /// </summary>
+    int Stk500()
+    {
+        int length;
+        switch (rx[0])
+        {
+            case 0x30: case 0x50: case 0x51: case 0x75: length = 2; break;
+            case 0x41: length = 3; break;
+            case 0x42: length = 22; break;
+            case 0x45: if (rx.Count < 2) return -1; length = rx[1] + 2; break;
+            case 0x55: length = 4; break;
+            case 0x56: length = 6; break;
+            case 0x64: if (rx.Count < 3) return -1; length = 5 + (rx[1] << 8 | rx[2]); break;
+            case 0x74: length = 5; break;
+            default: return 0;
+        }
+        if (rx.Count < length) return -1;
+        if (rx[length - 1] != CRC_EOP) return 0;
+
+        int address = ((extendedAddress << 16) | loadAddress) * 2;
+        List<byte> answer = new List<byte> { STK_INSYNC };
+        switch (rx[0])
+        {
+            case 0x30: // GET_SYNC: the host is programming, so the firmware's SOH is not sent
+                sohDue = DateTime.MaxValue;
+                break;
+            case 0x41: // GET_PARAMETER: hardware version 2, software version 4.4
+                answer.Add((byte)(rx[1] == 0x80 ? 2 : rx[1] == 0x81 || rx[1] == 0x82 ? 4 : 3));
+                break;
+            case 0x55: // LOAD_ADDRESS, a word address, little-endian
+                loadAddress = rx[1] | rx[2] << 8;
+                break;
+            case 0x56: // UNIVERSAL: only the extended address byte is kept
+                if (rx[1] == 0x4D) extendedAddress = rx[3];
+                answer.Add(0x00);
+                break;
+            case 0x64: // PROG_PAGE
+                int n = rx[1] << 8 | rx[2];
+                if (rx[3] == 'F')
+                {
+                    for (int i = 0; i < n && address + i < program.Length; i++) program[address + i] = rx[4 + i];
+                    Console.WriteLine("page written at 0x" + address.ToString("X5") + ": " + Hex(rx.Skip(4).ToList(), n));
+                }
+                break;
+            case 0x74: // READ_PAGE
+                for (int i = 0; i < (rx[1] << 8 | rx[2]); i++)
+                {
+                    answer.Add(rx[3] == 'F' && address + i < program.Length ? program[address + i] : (byte)0xFF);
+                }
+                break;
+            case 0x75: // READ_SIGN: ATmega1284P
+                answer.AddRange(new byte[] { 0x1E, 0x97, 0x05 });
+                break;
+        }
+        answer.Add(STK_OK);
+        Send(answer.ToArray());
+        return length;
+    }
+
     /// <summary>Handles a command with binary arguments; false when its frame is wrong.</summary>
     bool Framed(string cmd, int length)
     {
@@ -426,6 +495,12 @@ class DeviceStandIn
                 if (rx.Count < length) return 0;
                 if (Framed(cmd, length)) return length;
             }
+        }
+
+        else
+        {
+            int stk = Stk500();
+            if (stk != 0) return stk < 0 ? 0 : stk;
         }
 
         // Anything else, up to a CR, is not recognised.
