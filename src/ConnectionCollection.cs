@@ -86,9 +86,9 @@ namespace NodeGatewayUtil
 
             sbyte activeIndex = GetActiveDeviceIdx();
 
-            // RemoveAt shifts later handles down while i keeps advancing, so the handle that moves
-            // into slot i is not checked on this pass.
-            for (Byte i = 0; i < maxConnections; i++)
+            // Walked from the end, so RemoveAt shifts only handles already checked and the active
+            // index read above still names the same handle.
+            for (sbyte i = (sbyte)(phs.Count - 1); i >= 0; i--)
             {
                 for (Byte j = 0; j < removedPorts.Length; j++)
                 {
@@ -98,8 +98,6 @@ namespace NodeGatewayUtil
                         {
                             if (phs[i].GetPort().PortName.Equals(removedPorts[j]))
                             {
-                                // Active status is read before any removal, so the index compared
-                                // is the one from before the list shifts.
                                 formRef.RemoveConnection(phs[i].pmi, phs.Count, (activeIndex == i));
                                 phs[i].Disconnect(false);
                                 phs.RemoveAt(i);
@@ -173,8 +171,8 @@ namespace NodeGatewayUtil
 
             for (int i = 0; i < newPorts.Count; i++)
             {
-                // The menu index here is the position within the new-name list, not within phs.
-                phs.Add(new PortHandle((Byte)i, (String)newPorts[i], new EventHandler(formRef.PortMenuItem_CheckedChanged), new EventHandler(formRef.PortMenuItem_Click), new RefreshPortGUI(formRef.RefreshPMI)));
+                // The menu index is the handle's position in phs.
+                phs.Add(new PortHandle((Byte)phs.Count, (String)newPorts[i], new EventHandler(formRef.PortMenuItem_CheckedChanged), new EventHandler(formRef.PortMenuItem_Click), new RefreshPortGUI(formRef.RefreshPMI)));
             }
 
             return (String[])newPorts.ToArray(typeof(String));

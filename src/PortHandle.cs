@@ -227,9 +227,10 @@ namespace NodeGatewayUtil
                 SetDetails(false, !avoidPort);
                 SetPortMenuItem(this.pmi.index, port.PortName, false, false, true);
 
+                // Cleared before the uncheck, whose exclusivity pass reads it to fill the form.
+                factoryInfo = null;
                 pmi.connected = false;
                 pmi.Checked = false;
-                factoryInfo = null;
             }
 
             try
