@@ -53,8 +53,9 @@ namespace NodeGatewayUtil
         {
             port.DataReceived += dataRX;
 
-            // Mono's SerialPort never raises DataReceived, so there a background thread polls the
-            // open port and calls the same handler while bytes wait. It ends when the port closes.
+            // Mono's SerialPort never raises DataReceived, so under Mono a background thread polls
+            // the open port and calls the same handler while bytes wait. It ends when the port
+            // closes.
             if (Type.GetType("Mono.Runtime") != null)
             {
                 SerialPort polled = port;

@@ -126,8 +126,9 @@ namespace NodeGatewayUtil.Tests
                     .FirstOrDefault(f => f.GetType().Name.Contains("MessageBox") && f.IsHandleCreated && f.Visible);
                 if (box == null) return false;
                 text = (string)Member(box, "msgbox_text");
-                box.Invoke((MethodInvoker)(() => box.Close()));
-                // Mono's modal loop sees the close only at its next message, so one more is sent.
+                // OK, as the user clicks it; Mono's modal loop sees the result at its next
+                // message, so one more is sent.
+                box.Invoke((MethodInvoker)(() => ((Button[])Member(box, "buttons"))[0].PerformClick()));
                 box.BeginInvoke((MethodInvoker)(() => { }));
                 return true;
             }, ms);
@@ -142,8 +143,9 @@ namespace NodeGatewayUtil.Tests
         {
             ConnectionCollection cc = Cc;
             if (!Form.IsDisposed) Ui(() => Form.Close());
-            thread.Join(15000);
+            bool ended = thread.Join(15000);
             foreach (PortHandle ph in cc.phs) ph.GetPort().Close();
+            if (!ended) throw new TimeoutException("MainForm's thread did not end");
         }
     }
 }
