@@ -354,6 +354,7 @@ class DeviceStandIn
     /// </summary>
     int Handle()
     {
+        bool stop = rx.Count >= 3 && rx[0] == ESC && rx[1] == CAN && rx[2] == CR;
         switch (mode)
         {
             case Mode.WfiData:
@@ -366,11 +367,6 @@ class DeviceStandIn
                 Console.WriteLine("factory record written: serial " + sernum);
                 Reply(ACK, CR);
                 return 8;
-        }
-
-        bool stop = rx.Count >= 3 && rx[0] == ESC && rx[1] == CAN && rx[2] == CR;
-        switch (mode)
-        {
             case Mode.Echo:
                 // Every byte comes back until ESC CAN CR.
                 int upTo = 0;
