@@ -58,6 +58,18 @@ namespace NodeGatewayUtil.Tests
             typeof(MainForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
                 .Invoke(Form, args));
 
+        /// <summary>Starts an action on the form's thread without waiting for the dialog it opens.</summary>
+        public IAsyncResult Begin(Action a) => Form.BeginInvoke(a);
+
+        /// <summary>
+        /// Waits until an action started by Begin has returned, so its dialog's loop has ended
+        /// before the next one starts.
+        /// </summary>
+        public static void End(IAsyncResult started)
+        {
+            if (!WaitFor(() => started.IsCompleted)) throw new TimeoutException("the action did not return");
+        }
+
         public void Click(string name) => Ui(() =>
         {
             object c = Member(Form, name);
@@ -101,6 +113,14 @@ namespace NodeGatewayUtil.Tests
             Thread.Sleep(500);
         }
 
+        /// <summary>Clicks an unused port in the Connections menu, then Open in Port Manager.</summary>
+        public void OpenPort(string port)
+        {
+            PortMenuItem pmi = Handle(port).pmi;
+            Ui(() => pmi.PerformClick());
+            Ui(() => ((Button)Member(Get<PortManager>("pm"), "btnOPEN")).PerformClick());
+        }
+
         public string Text(string control) => Ui(() => Get<Control>(control).Text);
 
         public static bool WaitFor(Func<bool> condition, int ms = 15000)
@@ -126,11 +146,16 @@ namespace NodeGatewayUtil.Tests
                     .FirstOrDefault(f => f.GetType().Name.Contains("MessageBox") && f.IsHandleCreated && f.Visible);
                 if (box == null) return false;
                 text = (string)Member(box, "msgbox_text");
-                // OK, as the user clicks it; Mono's modal loop sees the result at its next
-                // message, so one more is sent.
+                // OK, as the user clicks it. Mono's modal loop sees the result only at a later
+                // message, so messages are sent until the box has gone, before anything else
+                // (another box) can start inside its loop.
                 box.Invoke((MethodInvoker)(() => ((Button[])Member(box, "buttons"))[0].PerformClick()));
-                box.BeginInvoke((MethodInvoker)(() => { }));
-                return true;
+                return WaitFor(() =>
+                {
+                    if (box.IsDisposed || !box.Visible) return true;
+                    box.BeginInvoke((MethodInvoker)(() => { }));
+                    return false;
+                }, 5000);
             }, ms);
             return text;
         }

@@ -74,8 +74,7 @@ namespace NodeGatewayUtil.Tests
                     PortHandle ph = host.Handle("/dev/ttyUSB3");
                     Assert.Equal(host.Ui(() => host.Cc.phs.IndexOf(ph)), ph.pmi.index);
 
-                    host.Ui(() => ph.pmi.PerformClick());
-                    host.Ui(() => ((Button)FormHost.Member(host.Get<PortManager>("pm"), "btnOPEN")).PerformClick());
+                    host.OpenPort("/dev/ttyUSB3");
                     Thread.Sleep(500);
                     Assert.True(host.Ui(() => ph.pmi.Checked));
                     Assert.Equal("/dev/ttyUSB3", host.Text("lblCONNECTION"));

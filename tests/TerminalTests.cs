@@ -46,9 +46,9 @@ namespace NodeGatewayUtil.Tests
         }
 
         /// <summary>Answers the Input New Format box with text, as the user types it and clicks OK.</summary>
-        static void InputNewFormat(FormHost host, string text)
+        static IAsyncResult InputNewFormat(FormHost host, string text)
         {
-            host.Form.BeginInvoke((MethodInvoker)(() => host.Get<ToolStripMenuItem>("inputNewFormatToolStripMenuItem").PerformClick()));
+            IAsyncResult click = host.Begin(() => host.Get<ToolStripMenuItem>("inputNewFormatToolStripMenuItem").PerformClick());
             Form box = null;
             Assert.True(FormHost.WaitFor(() => (box = Application.OpenForms.Cast<Form>()
                 .FirstOrDefault(f => f != host.Form && f.Visible && f.Controls.OfType<TextBox>().Any())) != null));
@@ -57,6 +57,7 @@ namespace NodeGatewayUtil.Tests
                 box.Controls.OfType<TextBox>().First().Text = text;
                 box.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
             }));
+            return click;
         }
 
         /// <summary>The time stamp the terminal keeps at its prompt, redrawn by its timer.</summary>
@@ -77,13 +78,15 @@ namespace NodeGatewayUtil.Tests
                 host.Click("hhmmssTt12HourWithAMPMToolStripMenuItem");
                 Assert.Matches(new Regex(@"^\d\d:\d\d:\d\d (AM|PM)>$"), PromptStamp(host));
 
-                InputNewFormat(host, "yyyy/MM");
+                FormHost.End(InputNewFormat(host, "yyyy/MM"));
                 Assert.Equal(DateTime.Now.ToString("yyyy/MM") + ">", PromptStamp(host));
 
-                InputNewFormat(host, "");
+                IAsyncResult refused = InputNewFormat(host, "");
                 Assert.Contains("empty", FormHost.CloseMessageBox());
-                InputNewFormat(host, "%");
+                FormHost.End(refused);
+                refused = InputNewFormat(host, "%");
                 Assert.StartsWith("Time format not changed", FormHost.CloseMessageBox());
+                FormHost.End(refused);
                 Assert.Equal(DateTime.Now.ToString("yyyy/MM") + ">", PromptStamp(host));
             }
         }
@@ -94,9 +97,7 @@ namespace NodeGatewayUtil.Tests
             using (FormHost host = new FormHost("TERMINAL_TAB=1\n"))
             {
                 RichTextBox terminal = host.Get<RichTextBox>("rtxtTerminal");
-                PortHandle ph = host.Handle("/dev/ttyUSB0");
-                host.Ui(() => ph.pmi.PerformClick());
-                host.Ui(() => ((Button)FormHost.Member(host.Get<PortManager>("pm"), "btnOPEN")).PerformClick());
+                host.OpenPort("/dev/ttyUSB0");
 
                 // The device's SOH after the open, in ASCII with its time stamp.
                 Assert.True(FormHost.WaitFor(() => host.Ui(() => terminal.Text).Contains("\x01")));
