@@ -325,8 +325,8 @@ namespace NodeGatewayUtil
                     this.Invoke((MethodInvoker)delegate
                     {
                         lblMODEL.Text = fi.model;
-                        if (fi.model.Contains("Node")) grpNODE_TEST.Visible = true;
-                        else if (fi.model.Contains("Gateway")) grpGW_TEST.Visible = true;
+                        grpNODE_TEST.Visible = fi.model.Contains("Node");
+                        grpGW_TEST.Visible = !fi.model.Contains("Node") && fi.model.Contains("Gateway");
 
                         lblRADIOCODE.Text = fi.optsRadio.ToString();
                         byte cm_val = (byte)((byte)fi.optsRadio & 0x03);

@@ -101,7 +101,14 @@ namespace NodeGatewayUtil.Tests
                 Assert.True(host.Ui(() => host.Handle("/dev/ttyUSB1").pmi.Checked));
                 Assert.False(host.Ui(() => host.Handle("/dev/ttyUSB0").pmi.Checked));
                 Assert.True(host.Ui(() => host.Get<GroupBox>("grpGW_TEST").Visible));
+                Assert.False(host.Ui(() => host.Get<GroupBox>("grpNODE_TEST").Visible));
                 Assert.Equal("/dev/ttyUSB1", host.Text("lblCONNECTION"));
+
+                // Back to the Node: only its group is shown, not the Gateway's left from before.
+                host.Select("/dev/ttyUSB0");
+                FormHost.WaitFor(() => host.Text("lblMODEL") == "Node");
+                Assert.True(host.Ui(() => host.Get<GroupBox>("grpNODE_TEST").Visible));
+                Assert.False(host.Ui(() => host.Get<GroupBox>("grpGW_TEST").Visible));
             }
         }
 
