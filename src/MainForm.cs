@@ -867,8 +867,14 @@ namespace NodeGatewayUtil
             {
                 sbyte idx = 0;
                 idx = cc.GetActiveDeviceIdx();
-                while (UICommands.InterruptDevice(cc.phs[idx]) == false) ; // keep trying until interrupt verified
-                UICommands.StatusLED(cc.phs[idx], false); // turn off led
+                // Skipped once the device is disconnected, and tried a few times only, so a device
+                // that stops answering cannot hold the form's thread.
+                if (idx >= 0)
+                {
+                    int tries = 0;
+                    while (UICommands.InterruptDevice(cc.phs[idx]) == false && ++tries < 5) ; // try again until interrupt verified, 5 tries at most
+                    UICommands.StatusLED(cc.phs[idx], false); // turn off led
+                }
                 this.Invoke((MethodInvoker)delegate
                 {
                     btnGW_LED_TEST.Text = "Test";
@@ -898,8 +904,14 @@ namespace NodeGatewayUtil
             {
                 sbyte idx = 0;
                 idx = cc.GetActiveDeviceIdx();
-                while (UICommands.InterruptDevice(cc.phs[idx]) == false) ; // keep trying until interrupt verified
-                UICommands.StatusLED(cc.phs[idx], false); // turn off led
+                // Skipped once the device is disconnected, and tried a few times only, so a device
+                // that stops answering cannot hold the form's thread.
+                if (idx >= 0)
+                {
+                    int tries = 0;
+                    while (UICommands.InterruptDevice(cc.phs[idx]) == false && ++tries < 5) ; // try again until interrupt verified, 5 tries at most
+                    UICommands.StatusLED(cc.phs[idx], false); // turn off led
+                }
                 this.Invoke((MethodInvoker)delegate
                 {
                     btnNODE_LED_TEST.Text = "Test";
@@ -918,7 +930,16 @@ namespace NodeGatewayUtil
             exercisePortLoopsLeft = 3; // cycle for 3 seconds
             while (exercisePortLoopsLeft > 0)
             {
-                for (int i = 0; i < txData.Length; i++) port.Write(txData, i, 1); // write one byte at a time
+                try
+                {
+                    for (int i = 0; i < txData.Length; i++) port.Write(txData, i, 1); // write one byte at a time
+                }
+                catch (Exception ex) when (ex is InvalidOperationException || ex is IOException)
+                {
+                    // The port was closed or the device went away: the flood ends and the
+                    // countdown still ends the test.
+                    return;
+                }
                 // The 200 ms pause between bursts is relied on to keep neighbouring bytes from
                 // colliding.
                 Thread.Sleep(200); // any faster than this and we get collisions of neighboring bytes, slower doesn't matter

@@ -77,5 +77,23 @@ namespace NodeGatewayUtil.Tests
                 Assert.False(host.Ui(() => host.Get<CheckBox>("chkGW_CELLMODEM_TEST").Checked));
             }
         }
+
+        [Theory]
+        [InlineData("/dev/ttyUSB0", "NODE")]
+        [InlineData("/dev/ttyUSB1", "GW")]
+        public void LedTestEndsWhenTheDeviceIsDisconnectedDuringIt(string port, string prefix)
+        {
+            using (FormHost host = new FormHost())
+            {
+                host.Unlock();
+                host.Scan();
+                host.Select(port);
+                host.Click("btn" + prefix + "_LED_TEST");
+                Assert.Equal("3...", host.Text("btn" + prefix + "_LED_TEST"));
+                host.Click("btnDISCONNECT");
+                Assert.True(FormHost.WaitFor(() => host.Text("btn" + prefix + "_LED_TEST") == "Test"));
+                Assert.True(host.Ui(() => host.Get<Button>("btn" + prefix + "_LED_TEST").Enabled));
+            }
+        }
     }
 }
