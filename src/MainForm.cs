@@ -839,10 +839,17 @@ namespace NodeGatewayUtil
 
                 // perform update
                 UICommands.FactoryInfo factInfo;
-                factInfo = UICommands.GetFactoryInfoFromForm(lblMODEL.Text, lblFLAVOR.Text[0], lblFW.Text, txtHW.Text[0],
-                    txtSERNUM.Text, lblMFGDATE.Text, (chkMFGDATE.Checked == true), lblRADIOCODE.Text[0]);
-                if (UICommands.WriteFactoryInfo(cc.phs[idx], factInfo)) Console.WriteLine("Factory info write succeeded.");
-                else Console.WriteLine("Factory info write failed!");
+                // A cleared hardware version or a serial number that is not a number cannot be
+                // put into the record.
+                if (txtHW.Text.Length == 0 || !uint.TryParse(txtSERNUM.Text, out _))
+                    MessageBox.Show("Please enter the hardware version and serial number first!");
+                else
+                {
+                    factInfo = UICommands.GetFactoryInfoFromForm(lblMODEL.Text, lblFLAVOR.Text[0], lblFW.Text, txtHW.Text[0],
+                        txtSERNUM.Text, lblMFGDATE.Text, (chkMFGDATE.Checked == true), lblRADIOCODE.Text[0]);
+                    if (UICommands.WriteFactoryInfo(cc.phs[idx], factInfo)) Console.WriteLine("Factory info write succeeded.");
+                    else Console.WriteLine("Factory info write failed!");
+                }
             }
             btnWRITE.Enabled = true; // turn read back on either way
         }

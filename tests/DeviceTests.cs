@@ -155,6 +155,12 @@ namespace NodeGatewayUtil.Tests
                 Assert.True(host.Ui(() => host.Get<RadioButton>("rdo868MHZ").Checked));
                 Assert.Equal(UICommands.MfgDateToStr(UICommands.GetFactoryInfoFromForm("", 'S', "1.2 build 7", '1',
                     "1", "", true, 'D').mfgDate), host.Text("lblMFGDATE"));
+
+                // A cleared hardware version is not written.
+                host.Ui(() => host.Get<TextBox>("txtHW").Text = "");
+                IAsyncResult write = host.Begin(() => host.Get<Button>("btnWRITE").PerformClick());
+                Assert.Equal("Please enter the hardware version and serial number first!", FormHost.CloseMessageBox());
+                FormHost.End(write);
             }
         }
 
