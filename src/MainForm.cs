@@ -1841,10 +1841,10 @@ namespace NodeGatewayUtil
         //https://stackoverflow.com/questions/24828111/how-to-loop-with-a-rich-text-box-pressing-keys-with-keypress
         private void rtxtTerminal_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // The key is handled on another thread that Invokes back. Handled stops the box from
-            // inserting the character itself.
-            Thread thread = new Thread(() => TerminalInput(e.KeyChar));
-            thread.Start();
+            // The key is handled here, on the form's thread, so keys join the input in the order
+            // typed and before a Return sends it. Handled stops the box from inserting the
+            // character itself.
+            TerminalInput(e.KeyChar);
             e.Handled = true; // stop editing in the normal area
         }
 

@@ -110,13 +110,15 @@ namespace NodeGatewayUtil.Tests
                     host.Get<TextBox>("txtLINE_TERM").Text = "13";
                 });
                 host.Call("txtLINE_TERM_Leave", host.Form, EventArgs.Empty);
-                foreach (char c in "hi") host.Call("rtxtTerminal_KeyPress", terminal, new KeyPressEventArgs(c));
-                Thread.Sleep(200);
+                // Return right after the keys, as a quick typist presses it: the line goes out
+                // whole and in order.
+                string line = "hello there, how are you";
+                foreach (char c in line) host.Call("rtxtTerminal_KeyPress", terminal, new KeyPressEventArgs(c));
                 host.Call("rtxtTerminal_KeyDown", terminal, new KeyEventArgs(Keys.Return));
 
                 // The typed line with its CR, then the device's NAK for a line it does not know.
                 Assert.True(FormHost.WaitFor(() => host.Ui(() => terminal.Text).Contains(">15 01 0D ")));
-                Assert.Contains(">68 69 0D ", host.Ui(() => terminal.Text));
+                Assert.Contains(">" + string.Concat(line.Select(ch => ((int)ch).ToString("X2") + " ")) + "0D ", host.Ui(() => terminal.Text));
 
                 host.Call("rtxtTerminal_VScroll", terminal, EventArgs.Empty);
                 Assert.True(host.Ui(() => host.Get<Button>("btnRESUME").Visible));
