@@ -1254,9 +1254,10 @@ namespace NodeGatewayUtil
             if (UICommands.GetSolarCurrent(ph, ref solarCurrent))
             {
                 // Only readings from 286 to 314 come back positive, and the callers pass on any
-                // value above 0. -1 means the read itself failed.
+                // value above 0; other readings come back negative or 0. -1 means the read itself
+                // failed.
                 if (solarCurrent > 285 && solarCurrent < 315) return solarCurrent; // reasonable for 10mA sensing
-                else return (Int16)(-solarCurrent);
+                else return (Int16)(solarCurrent > 0 ? -solarCurrent : solarCurrent);
             }
             return -1;
         }

@@ -63,18 +63,21 @@ namespace NodeGatewayUtil.Tests
         }
 
         [Fact]
-        public void CheckTheDeviceRefusesStaysUnchecked()
+        public void CheckTheDeviceRefusesOrReadsBadlyStaysUnchecked()
         {
+            // A node whose solar input reads -300: the fixture's current, reversed.
+            using (new StandIn("/dev/ttyUSB2", "Node", "1003", "A", "-300"))
             using (FormHost host = new FormHost())
             {
                 host.Unlock();
                 host.Scan();
-                host.Select("/dev/ttyUSB0");
+                host.Select("/dev/ttyUSB2");
                 // The gateway auto test on a node: it has no SD card or cell modem and NAKs both.
                 host.Call("RunAutoTest_GW");
                 Assert.True(Passed(host, "chkGW_CLOCK_TEST"));
                 Assert.False(host.Ui(() => host.Get<CheckBox>("chkGW_SD_TEST").Checked));
                 Assert.False(host.Ui(() => host.Get<CheckBox>("chkGW_CELLMODEM_TEST").Checked));
+                Assert.False(host.Ui(() => host.Get<CheckBox>("chkGW_SOLAR_TEST").Checked));
             }
         }
 

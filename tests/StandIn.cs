@@ -14,12 +14,12 @@ namespace NodeGatewayUtil.Tests
         readonly StringBuilder log = new StringBuilder();
         public readonly string Port;
 
-        public StandIn(string port, string model, string sernum, string lowestUI = "")
+        public StandIn(string port, string model, string sernum, string lowestUI = "", string solarRaw = "")
         {
             Port = port;
             string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
                 "../../../../stubs/DeviceStandIn/bin/Debug/net48/DeviceStandIn.exe"));
-            process = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port} {model} {sernum} {lowestUI}")
+            process = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port} {model} {sernum} {lowestUI} {solarRaw}")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true

@@ -3,7 +3,7 @@
  * It is not the device's firmware; it answers the commands NodeGatewayUtil sends, framed as the
  * program writes and reads them, so the program can be run and tested with no hardware.
  *
- * Usage: mono DeviceStandIn.exe <port path> <model> <serial number> [lowest UI version]
+ * Usage: mono DeviceStandIn.exe <port path> <model> <serial number> [lowest UI version] [solar raw]
  *   e.g. mono DeviceStandIn.exe /dev/ttyUSB0 Node 1001
  *
  * It opens a pseudo-terminal, links its slave at the port path (Mono lists /dev/ttyUSBn) and
@@ -63,6 +63,7 @@ class DeviceStandIn
     // Fixture readings: box temperature in hundredths of a degree C, battery in mV, the solar
     // current of the fixture's 10 mA source (raw) and the LoRa RSSI with no antenna.
     const short TEMPERATURE = 2350, BATTERY_MV = 3700, SOLAR_RAW = 300, LORA_RSSI = -30;
+    short solarRaw = SOLAR_RAW; // another reading is a fixture fault, given as the fifth argument
 
     double clockBase = (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     DateTime clockSetAt = DateTime.UtcNow;
@@ -80,7 +81,7 @@ class DeviceStandIn
     {
         if (args.Length < 3)
         {
-            Console.Error.WriteLine("usage: DeviceStandIn.exe <port path> <model> <serial> [lowest UI version]");
+            Console.Error.WriteLine("usage: DeviceStandIn.exe <port path> <model> <serial> [lowest UI version] [solar raw]");
             Environment.Exit(2);
         }
         DeviceStandIn dev = new DeviceStandIn();
@@ -88,6 +89,7 @@ class DeviceStandIn
         dev.model = args[1].Length > 10 ? args[1].Substring(0, 10) : args[1];
         dev.sernum = uint.Parse(args[2]);
         dev.lowestUI = (byte)(args.Length > 3 ? args[3][0] : 'A');
+        if (args.Length > 4) dev.solarRaw = short.Parse(args[4]);
         dev.optsRadio = (byte)(dev.model.Contains("Gateway") ? 'E' : 'D');
 
         master = posix_openpt(O_RDWR | O_NOCTTY);
@@ -446,7 +448,7 @@ class DeviceStandIn
                         Reply(Join(ACK, BitConverter.GetBytes(BATTERY_MV), CR));
                         return 5;
                     case "PVC":
-                        Reply(Join(ACK, BitConverter.GetBytes(SOLAR_RAW), CR));
+                        Reply(Join(ACK, BitConverter.GetBytes(solarRaw), CR));
                         return 5;
                     case "LRT":
                         Reply(Join(ACK, BitConverter.GetBytes(LORA_RSSI), CR));
