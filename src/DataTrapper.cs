@@ -1,5 +1,6 @@
 using System;
 using System.IO.Ports;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using System.Timers;
@@ -34,8 +35,8 @@ namespace NodeGatewayUtil
         private byte endIdx = 0;
 
         /// <summary>
-        /// lockRX and runAgain let only one thread drain the port at a time; a thread that finds it
-        /// busy bumps runAgain so the running loop makes another pass.
+        /// ProcessRX is synchronized, so only one thread drains the port at a time: each caller
+        /// waits its turn, finds lockRX clear and makes one pass of its own.
         /// </summary>
         private volatile bool lockRX = false;
         private volatile byte runAgain = 0;
@@ -442,8 +443,9 @@ namespace NodeGatewayUtil
         /// <summary>
         /// Fires after a quiet gap of the spacing duration since the last chunk. It does not check
         /// trapSet, so it can add the spacing bit after a terminator match has already ended the
-        /// trap.
+        /// trap. It is synchronized with ProcessRX and the timeout, so no outcome bit is lost.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void Timer_SpacingEvent(Object sender, ElapsedEventArgs e)
         {
             outcome = (byte)(outcome | OUTCOME_TriggeredSpacing);
@@ -463,6 +465,7 @@ namespace NodeGatewayUtil
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void Timer_TimeoutEvent(Object sender, ElapsedEventArgs e)
         {
             if (trapSet)
@@ -553,13 +556,13 @@ namespace NodeGatewayUtil
             return "";
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void ProcessRX(SerialPort port)
         {
             if (!lockRX)
             {
                 lockRX = true;
-                // One pass is planned; concurrent callers add more through runAgain while this
-                // loop runs.
+                // One pass is planned; concurrent callers wait for this one and make their own.
                 runAgain = 0x01;
 
                 do
