@@ -132,10 +132,18 @@ namespace NodeGatewayUtil
                 terminatorStr = "";
             }
 
-            // Sized from the string's character count, so an encoding that yields more than one
-            // byte per character writes only the first Length bytes. Layout: [0] spacing code in
-            // the high nibble, [1..2] minimum byte count little-endian, [3..] pattern bytes.
-            byte[] encoded = new byte[terminatorStr.Length + 3];
+            if (encoding == null)
+            {
+                // Code page 28591 (ISO-8859-1) maps every byte 0x00-0xFF to one character and
+                // back, so binary patterns survive the string round trip unchanged.
+                encoding = Encoding.GetEncoding(28591);
+            }
+
+            byte[] tmpBA = encoding.GetBytes(terminatorStr);
+
+            // Sized from the pattern's encoded bytes. Layout: [0] spacing code in the high
+            // nibble, [1..2] minimum byte count little-endian, [3..] pattern bytes.
+            byte[] encoded = new byte[tmpBA.Length + 3];
 
             encoded[0] = 0;
             // Only the high nibble is used; SetTrap masks with 0xF0 when decoding.
@@ -145,15 +153,6 @@ namespace NodeGatewayUtil
             // encoded[2]=0x01.
             encoded[1] = (byte)(minBytesBeforeTerminator & 0x00FF);
             encoded[2] = (byte)((minBytesBeforeTerminator & 0xFF00) >> 8);
-
-            if (encoding == null)
-            {
-                // Code page 28591 (ISO-8859-1) maps every byte 0x00-0xFF to one character and
-                // back, so binary patterns survive the string round trip unchanged.
-                encoding = Encoding.GetEncoding(28591);
-            }
-
-            byte[] tmpBA = encoding.GetBytes(terminatorStr);
 
             for (int i = 3; i < encoded.Length; i++)
             {
@@ -326,11 +325,14 @@ namespace NodeGatewayUtil
                 evalTerminator = false;
             }
 
+            // The timers of an earlier trap are disposed, so one still running cannot end this trap.
+            if (tmrSpacing != null) tmrSpacing.Dispose();
+            if (tmrTimeout != null) tmrTimeout.Dispose();
+
             if (spacingTerminatorDuration>0)
             {
-                // A new timer is made on every SetTrap call, and the old reference is replaced
-                // without being disposed here. It is only armed once the first data arrives in
-                // ProcessRX.
+                // A new timer is made on every SetTrap call. It is only armed once the first data
+                // arrives in ProcessRX.
                 tmrSpacing = new System.Timers.Timer(spacingTerminatorDuration);
                 tmrSpacing.Elapsed += Timer_SpacingEvent;
                 tmrSpacing.AutoReset = false;
@@ -338,9 +340,11 @@ namespace NodeGatewayUtil
 
             this.timeout = timeout;
 
-            // The capture starts at the slot the next chunk will fill, so data from earlier traps
-            // is excluded.
+            // The capture starts empty at the slot the next chunk will fill, so data from earlier
+            // traps is excluded.
             begIdx = trapIdx;
+            endIdx = begIdx;
+            captured[begIdx] = null;
 
             if (timeout > 0)
             {
