@@ -46,7 +46,15 @@ namespace NodeGatewayUtil
 
         ~PortHandle()
         {
-            Dispose();
+            // An exception on the finalizer thread would end the process, so a port that fails to
+            // close here (its device was unplugged) is left to the system.
+            try
+            {
+                Dispose();
+            }
+            catch (Exception)
+            {
+            }
         }
 
         public void SetDataRXHandler(SerialDataReceivedEventHandler dataRX)
@@ -246,16 +254,19 @@ namespace NodeGatewayUtil
                 }
 
                 port.Dispose();
-
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error disconnecting device!: " + ex.ToString());
+            }
+            finally
+            {
+                // Released even when closing the port failed.
                 if (dataTrapper != null)
                 {
                     dataTrapper.Dispose();
                     dataTrapper = null;
                 }
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show("Error disconnecting device!: " + ex.ToString());
             }
         }
 
@@ -270,6 +281,12 @@ namespace NodeGatewayUtil
                     Thread.Sleep(50);
                 }
                 port.Dispose();
+            }
+
+            if (dataTrapper != null)
+            {
+                dataTrapper.Dispose();
+                dataTrapper = null;
             }
 
             flags = 0x00;
