@@ -680,9 +680,8 @@ namespace NodeGatewayUtil
             System.IO.Ports.SerialPort port = ph.GetPort();
             if (port != null && port.IsOpen)
             {
-                // The buffer is len+10 bytes and all of it is written. Bytes 10 onward stay zero
-                // and follow the CR.
-                byte[] payload = new byte[len + 10];
+                // Only the address and length are sent; the command ends at the CR.
+                byte[] payload = new byte[10];
                 payload[0] = (byte)PktControl.SOH;
                 payload[1] = (byte)'E';
                 payload[2] = (byte)'F';
@@ -694,7 +693,7 @@ namespace NodeGatewayUtil
                 payload[7] = (byte)((len & 0x00FF));
                 payload[8] = (byte)((len & 0xFF00) >> 8);
                 payload[9] = (byte)PktControl.CR;
-                port.Write(payload, 0, 10 + len);
+                port.Write(payload, 0, 10);
                 DataTrapper dtSDI = ph.dataTrapper;
                 dtSDI.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
                 while (dtSDI.IsSet())

@@ -302,17 +302,15 @@ class DeviceStandIn
     /// <summary>Handles a command with binary arguments; false when its frame is wrong.</summary>
     bool Framed(string cmd, int length)
     {
+        if (rx[length - 1] != CR) return false;
         if (cmd.StartsWith("EF"))
         {
-            // EF's frame ends at its CR; the zero bytes after it fill its length.
-            if (rx[9] != CR) return false;
             uint sector = UInt32At(3) & 0xFFFFF000;
             for (uint a = sector; a < sector + 0x1000; a++) flash.Remove(a);
             Console.WriteLine("flash sector erased at 0x" + sector.ToString("X"));
             Reply(ACK, CR);
             return true;
         }
-        if (rx[length - 1] != CR) return false;
         if (cmd == "STS")
         {
             led = rx[4] != 0;
@@ -486,7 +484,7 @@ class DeviceStandIn
             {
                 if (rx.Count < 9) return 0;
                 int n = rx[7] | rx[8] << 8;
-                length = cmd[0] == 'R' ? 10 : 10 + n;
+                length = cmd[0] == 'W' ? 10 + n : 10;
             }
             if (length > 0)
             {
