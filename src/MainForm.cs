@@ -586,6 +586,7 @@ namespace NodeGatewayUtil
                     {
                         btnUPDATE_FW.Text = "Update Firmware";
                     });
+                    updFWproc.Dispose();
                 } // active port not null
             } // normal start operation
             else // to be executed if "abort" command sent
