@@ -325,9 +325,12 @@ namespace NodeGatewayUtil
                 evalTerminator = false;
             }
 
-            // The timers of an earlier trap are disposed, so one still running cannot end this trap.
+            // The timers of an earlier trap are disposed and dropped, so one still running cannot
+            // end this trap and ProcessRX never re-arms a disposed one.
             if (tmrSpacing != null) tmrSpacing.Dispose();
             if (tmrTimeout != null) tmrTimeout.Dispose();
+            tmrSpacing = null;
+            tmrTimeout = null;
 
             if (spacingTerminatorDuration>0)
             {
