@@ -40,7 +40,7 @@ namespace NodeGatewayUtil
             // month and bits 4-0 the day. For example 0x2681 gives year 19+2000=2019, month 4 and
             // day 1.
             ushort year = (ushort)(((mfgDate & 0xFE00) >> 9) + 2000);
-            byte Monsth = (byte)((mfgDate & 0x01E0) >> 5);
+            byte month = (byte)((mfgDate & 0x01E0) >> 5);
             byte days = (byte)((mfgDate & 0x001F) >> 0);
             string mfgDateStr;
 
@@ -54,7 +54,7 @@ namespace NodeGatewayUtil
                 mfgDateStr = days.ToString();
 
             mfgDateStr += "-"; 
-            mfgDateStr += numToMonthStrCat(Monsth); 
+            mfgDateStr += numToMonthStrCat(month); 
             mfgDateStr += "-"; 
             mfgDateStr += year.ToString();
             return mfgDateStr;
@@ -324,16 +324,16 @@ namespace NodeGatewayUtil
                 payload[3] = (byte)'T';
                 payload[4] = (byte)PktControl.CR;
                 port.Write(payload, 0, 5);
-                DataTrapper dtSDI = ph.dataTrapper;
-                dtSDI.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
-                while (dtSDI.IsSet())
+                DataTrapper dt = ph.dataTrapper;
+                dt.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
+                while (dt.IsSet())
                 {
                     Thread.Sleep(20);
                 }
 
-                if (dtSDI.IsTriggered())
+                if (dt.IsTriggered())
                 {
-                    string output = dtSDI.GetCaptured();
+                    string output = dt.GetCaptured();
                     if (output != null && output.Length >= 3)
                     {
                         if (output[0] == (byte)PktControl.ACK)
@@ -362,16 +362,16 @@ namespace NodeGatewayUtil
                 payload[3] = (byte)'C';
                 payload[4] = (byte)PktControl.CR;
                 port.Write(payload, 0, 5);
-                DataTrapper dtSDI = ph.dataTrapper;
-                dtSDI.SetTrap(DataTrapper.EncodeTerminator(500, 2, "\r"), 1000);
-                while (dtSDI.IsSet())
+                DataTrapper dt = ph.dataTrapper;
+                dt.SetTrap(DataTrapper.EncodeTerminator(500, 2, "\r"), 1000);
+                while (dt.IsSet())
                 {
                     Thread.Sleep(20);
                 }
 
-                if (dtSDI.IsTriggered())
+                if (dt.IsTriggered())
                 {
-                    string output = dtSDI.GetCaptured();
+                    string output = dt.GetCaptured();
                     if (output != null && output.Length >= 3)
                     {
                         if (output[0] == (byte)PktControl.ACK)
@@ -445,16 +445,16 @@ namespace NodeGatewayUtil
                 payload[3] = (byte)'V';
                 payload[4] = (byte)PktControl.CR;
                 port.Write(payload, 0, 5);
-                DataTrapper dtSDI = ph.dataTrapper;
-                dtSDI.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
-                while (dtSDI.IsSet())
+                DataTrapper dt = ph.dataTrapper;
+                dt.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
+                while (dt.IsSet())
                 {
                     Thread.Sleep(20);
                 }
 
-                if (dtSDI.IsTriggered())
+                if (dt.IsTriggered())
                 {
-                    string output = dtSDI.GetCaptured();
+                    string output = dt.GetCaptured();
                     if (output != null && output.Length >= 3)
                     {
                         if (output[0] == (byte)PktControl.ACK)
@@ -484,17 +484,17 @@ namespace NodeGatewayUtil
                 payload[3] = (byte)'T';
                 payload[4] = (byte)PktControl.CR;
                 port.Write(payload, 0, 5);
-                DataTrapper dtSDI = ph.dataTrapper;
-                dtSDI.SetTrap(DataTrapper.EncodeTerminator(500, 2, "\r"), 1000);
-                while (dtSDI.IsSet())
+                DataTrapper dt = ph.dataTrapper;
+                dt.SetTrap(DataTrapper.EncodeTerminator(500, 2, "\r"), 1000);
+                while (dt.IsSet())
                 {
                     Thread.Sleep(20);
 
                 }
 
-                if (dtSDI.IsTriggered())
+                if (dt.IsTriggered())
                 {
-                    string output = dtSDI.GetCaptured();
+                    string output = dt.GetCaptured();
 
                     // The reply must hold ACK plus 4 little-endian bytes of Unix seconds. There is
                     // no length check, so a short reply throws.
@@ -522,29 +522,29 @@ namespace NodeGatewayUtil
             {
                 // The round trip through file time converts a local DateTime to UTC before taking
                 // Unix seconds. The seconds are sent little-endian in 4 bytes.
-                DateTimeOffset whatatime = DateTimeOffset.FromFileTime(dateTimeIn.ToFileTime());
-                UInt32 whatsthis = (UInt32)whatatime.ToUnixTimeSeconds();
+                DateTimeOffset timeOffset = DateTimeOffset.FromFileTime(dateTimeIn.ToFileTime());
+                UInt32 unixSeconds = (UInt32)timeOffset.ToUnixTimeSeconds();
                 byte[] payload = new byte[9];
                 payload[0] = (byte)PktControl.SOH;
                 payload[1] = (byte)'W';
                 payload[2] = (byte)'D';
                 payload[3] = (byte)'T';
-                payload[4] = (byte)(whatsthis & 0x000000FF);
-                payload[5] = (byte)((whatsthis & 0x0000FF00) >> 8);
-                payload[6] = (byte)((whatsthis & 0x00FF0000) >> 16);
-                payload[7] = (byte)((whatsthis & 0xFF000000) >> 24);
+                payload[4] = (byte)(unixSeconds & 0x000000FF);
+                payload[5] = (byte)((unixSeconds & 0x0000FF00) >> 8);
+                payload[6] = (byte)((unixSeconds & 0x00FF0000) >> 16);
+                payload[7] = (byte)((unixSeconds & 0xFF000000) >> 24);
                 payload[8] = (byte)PktControl.CR;
                 port.Write(payload, 0, 9);
-                DataTrapper dtSDI = ph.dataTrapper;
-                dtSDI.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
-                while (dtSDI.IsSet())
+                DataTrapper dt = ph.dataTrapper;
+                dt.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
+                while (dt.IsSet())
                 {
                     Thread.Sleep(20);
                 }
 
-                if (dtSDI.IsTriggered())
+                if (dt.IsTriggered())
                 {
-                    if (dtSDI.GetCaptured()[0] == (byte)PktControl.ACK)
+                    if (dt.GetCaptured()[0] == (byte)PktControl.ACK)
                     {
                         return true;
                     }
@@ -559,30 +559,30 @@ namespace NodeGatewayUtil
             {
                 // The alarm uses the four-letter command ALRM, so the Unix seconds sit one byte
                 // later than in WDT.
-                DateTimeOffset whatatime = DateTimeOffset.FromFileTime(dateTimeIn.ToFileTime());
-                UInt32 whatsthis = (UInt32)whatatime.ToUnixTimeSeconds();
+                DateTimeOffset timeOffset = DateTimeOffset.FromFileTime(dateTimeIn.ToFileTime());
+                UInt32 unixSeconds = (UInt32)timeOffset.ToUnixTimeSeconds();
                 byte[] payload = new byte[10];
                 payload[0] = (byte)PktControl.SOH;
                 payload[1] = (byte)'A';
                 payload[2] = (byte)'L';
                 payload[3] = (byte)'R';
                 payload[4] = (byte)'M';
-                payload[5] = (byte)(whatsthis & 0x000000FF);
-                payload[6] = (byte)((whatsthis & 0x0000FF00) >> 8);
-                payload[7] = (byte)((whatsthis & 0x00FF0000) >> 16);
-                payload[8] = (byte)((whatsthis & 0xFF000000) >> 24);
+                payload[5] = (byte)(unixSeconds & 0x000000FF);
+                payload[6] = (byte)((unixSeconds & 0x0000FF00) >> 8);
+                payload[7] = (byte)((unixSeconds & 0x00FF0000) >> 16);
+                payload[8] = (byte)((unixSeconds & 0xFF000000) >> 24);
                 payload[9] = (byte)PktControl.CR;
                 port.Write(payload, 0, 10);
-                DataTrapper dtSDI = ph.dataTrapper;
-                dtSDI.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
-                while (dtSDI.IsSet())
+                DataTrapper dt = ph.dataTrapper;
+                dt.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
+                while (dt.IsSet())
                 {
                     Thread.Sleep(20);
                 }
 
-                if (dtSDI.IsTriggered())
+                if (dt.IsTriggered())
                 {
-                    if (dtSDI.GetCaptured()[0] == (byte)PktControl.ACK)
+                    if (dt.GetCaptured()[0] == (byte)PktControl.ACK)
                     {
                         return true;
                     }
@@ -603,16 +603,16 @@ namespace NodeGatewayUtil
                 payload[3] = (byte)'P';
                 payload[4] = (byte)PktControl.CR;
                 port.Write(payload, 0, 5);
-                DataTrapper dtSDI = ph.dataTrapper;
-                dtSDI.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
-                while (dtSDI.IsSet())
+                DataTrapper dt = ph.dataTrapper;
+                dt.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
+                while (dt.IsSet())
                 {
                     Thread.Sleep(20);
                 }
 
-                if (dtSDI.IsTriggered())
+                if (dt.IsTriggered())
                 {
-                    string output = dtSDI.GetCaptured();
+                    string output = dt.GetCaptured();
                     if (output != null && output.Length >= 1)
                     {
                         if (output[0] == (byte)PktControl.ACK)
@@ -694,16 +694,16 @@ namespace NodeGatewayUtil
                 payload[8] = (byte)((len & 0xFF00) >> 8);
                 payload[9] = (byte)PktControl.CR;
                 port.Write(payload, 0, 10);
-                DataTrapper dtSDI = ph.dataTrapper;
-                dtSDI.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
-                while (dtSDI.IsSet())
+                DataTrapper dt = ph.dataTrapper;
+                dt.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
+                while (dt.IsSet())
                 {
                     Thread.Sleep(20);
                 }
 
-                if (dtSDI.IsTriggered())
+                if (dt.IsTriggered())
                 {
-                    if (dtSDI.GetCaptured()[0] == (byte)PktControl.ACK)
+                    if (dt.GetCaptured()[0] == (byte)PktControl.ACK)
                     {
                         return true;
                     }
@@ -734,16 +734,16 @@ namespace NodeGatewayUtil
                 }
                 payload[9 + len] = (byte)PktControl.CR;
                 port.Write(payload, 0, 10 + len);
-                DataTrapper dtSDI = ph.dataTrapper;
-                dtSDI.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
-                while (dtSDI.IsSet())
+                DataTrapper dt = ph.dataTrapper;
+                dt.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
+                while (dt.IsSet())
                 {
                     Thread.Sleep(20);
                 }
 
-                if (dtSDI.IsTriggered())
+                if (dt.IsTriggered())
                 {
-                    if (dtSDI.GetCaptured()[0] == (byte)PktControl.ACK)
+                    if (dt.GetCaptured()[0] == (byte)PktControl.ACK)
                     {
                         return true;
                     }
@@ -768,16 +768,16 @@ namespace NodeGatewayUtil
                 payload[8] = (byte)((len & 0xFF00) >> 8);
                 payload[9] = (byte)PktControl.CR;
                 port.Write(payload, 0, 10);
-                DataTrapper dtSDI = ph.dataTrapper;
-                dtSDI.SetTrap(DataTrapper.EncodeTerminator(500, 2, "\r"), 1000);
-                while (dtSDI.IsSet())
+                DataTrapper dt = ph.dataTrapper;
+                dt.SetTrap(DataTrapper.EncodeTerminator(500, 2, "\r"), 1000);
+                while (dt.IsSet())
                 {
                     Thread.Sleep(20);
                 }
 
-                if (dtSDI.IsTriggered())
+                if (dt.IsTriggered())
                 {
-                    string output = dtSDI.GetCaptured();
+                    string output = dt.GetCaptured();
                     // The ACK check runs before the length check, so an empty capture throws.
                     // dataOut must already be allocated with at least len bytes.
                     if (output[0] == (byte)PktControl.ACK && output.Length >= (len + 2))
@@ -803,16 +803,16 @@ namespace NodeGatewayUtil
                 payload[1] = (byte)PktControl.CAN;
                 payload[2] = (byte)PktControl.CR;
                 port.Write(payload, 0, 3);
-                DataTrapper dtSDI = ph.dataTrapper;
-                dtSDI.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
-                while (dtSDI.IsSet())
+                DataTrapper dt = ph.dataTrapper;
+                dt.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
+                while (dt.IsSet())
                 {
                     Thread.Sleep(20);
                 }
 
-                if (dtSDI.IsTriggered())
+                if (dt.IsTriggered())
                 {
-                    string output = dtSDI.GetCaptured();
+                    string output = dt.GetCaptured();
                     if (output[0] == (byte)PktControl.ACK)
                     {
                         return true;
@@ -833,16 +833,16 @@ namespace NodeGatewayUtil
                 payload[3] = (byte)'M';
                 payload[4] = (byte)PktControl.CR;
                 port.Write(payload, 0, 5);
-                DataTrapper dtSDI = ph.dataTrapper;
-                dtSDI.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
-                while (dtSDI.IsSet())
+                DataTrapper dt = ph.dataTrapper;
+                dt.SetTrap(DataTrapper.EncodeTerminator(500, 1, "\r"), 1000);
+                while (dt.IsSet())
                 {
                     Thread.Sleep(20);
                 }
 
-                if (dtSDI.IsTriggered())
+                if (dt.IsTriggered())
                 {
-                    string output = dtSDI.GetCaptured();
+                    string output = dt.GetCaptured();
                     if (output != null && output.Length >= 1)
                     {
                         if (output[0] == (byte)PktControl.ACK)
