@@ -593,7 +593,7 @@ namespace NodeGatewayUtil
 
         public static bool SleepDevice(PortHandle ph)
         {
-            System.IO.Ports.SerialPort port = ph.GetPort();
+            SerialPort port = ph.GetPort();
             if (port != null && port.IsOpen)
             {
                 byte[] payload = new byte[5];
@@ -677,7 +677,7 @@ namespace NodeGatewayUtil
 
         public static bool EraseFlash(PortHandle ph, int address, ushort len)
         {
-            System.IO.Ports.SerialPort port = ph.GetPort();
+            SerialPort port = ph.GetPort();
             if (port != null && port.IsOpen)
             {
                 // Only the address and length are sent; the command ends at the CR.
@@ -713,7 +713,7 @@ namespace NodeGatewayUtil
         }
         public static bool WriteFlash(PortHandle ph, int address, byte[] dataIn, ushort len)
         {
-            System.IO.Ports.SerialPort port = ph.GetPort();
+            SerialPort port = ph.GetPort();
             if (port != null && port.IsOpen)
             {
                 byte[] payload = new byte[len + 10];
@@ -753,7 +753,7 @@ namespace NodeGatewayUtil
         }
         public static bool ReadFlash(PortHandle ph, int address, ref byte[] dataOut, ushort len)
         {
-            System.IO.Ports.SerialPort port = ph.GetPort();
+            SerialPort port = ph.GetPort();
             if (port != null && port.IsOpen)
             {
                 byte[] payload = new byte[10];
@@ -794,7 +794,7 @@ namespace NodeGatewayUtil
         }
         public static bool InterruptDevice(PortHandle ph)
         {
-            System.IO.Ports.SerialPort port = ph.GetPort();
+            SerialPort port = ph.GetPort();
             if (port != null && port.IsOpen)
             {
                 byte[] payload = new byte[3];
@@ -892,9 +892,8 @@ namespace NodeGatewayUtil
                 {
                     char[] capData = dtFactInfo.GetCaptured().ToCharArray();
 
-                    // 0x15 and 0x06 are the NAK and ACK byte values. Unlike the read path, only
-                    // the first byte is checked.
-                    if (capData[0] == 0x15)
+                    // Unlike the read path, only the first byte is checked.
+                    if (capData[0] == (byte)PktControl.NAK)
                     {
                         Console.Write("Failure to set factory information! ");
                         byte capDataState = (byte)capData[1];
@@ -912,7 +911,7 @@ namespace NodeGatewayUtil
                         }
                         return false;
                     }
-                    else if (capData[0] == 0x06)
+                    else if (capData[0] == (byte)PktControl.ACK)
                     {
                         Console.WriteLine("Success!");
                         return true;
@@ -936,7 +935,7 @@ namespace NodeGatewayUtil
         /// Holds the fields from the RFI reply. The chars carry single raw bytes. The default date
         /// 0x2681 decodes to 01-Apr-2019.
         /// </summary>
-        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+        [StructLayout(LayoutKind.Sequential)]
         public class FactoryInfo
         {
             public string model;
@@ -954,13 +953,13 @@ namespace NodeGatewayUtil
                 model = "unknown";
                 verHW = (char)0x00;
                 optsRadio = (char)0x00;
-                verFW_maj = (byte)0x00;
-                verFW_min = (byte)0x00;
-                verFW_bld = (ushort)0x0000;
+                verFW_maj = 0x00;
+                verFW_min = 0x00;
+                verFW_bld = 0x0000;
                 flavor = (char)0x00;
                 verUI = (char)0x00;
-                sernum = (uint)0x00000000;
-                mfgDate = (ushort)0x2681;
+                sernum = 0x00000000;
+                mfgDate = 0x2681;
             }
         }
     }
