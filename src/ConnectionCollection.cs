@@ -286,7 +286,7 @@ namespace NodeGatewayUtil
 
                 if (str != null && str.Length > 0 && str.Contains('\x01'))
                 {
-                    byte[] writeData = { 0x1B, 0x55, 0x49, 0x00, 0x0D };
+                    byte[] writeData = { 0x1B, 0x55, 0x49, 0x00, (byte)PktControl.CR };
                     
                     if (factoryAuthorized == true)
                     {
@@ -315,17 +315,17 @@ namespace NodeGatewayUtil
 
                         if (str != null && str.Length > 0)
                         {
-                            if (str[0] == 0x06) // ACK
+                            if (str[0] == (byte)PktControl.ACK)
                             {
                                 formRef.SetProgressBar(null, 45 );
                                 // minBytes=2 in the reply trap makes sure str[1] exists when the
                                 // CR matches.
                                 return str[1];
                             }
-                            else if (str[0] == 0x15) // NACK
+                            else if (str[0] == (byte)PktControl.NAK)
                             {
                                 MessageBox.Show("This version of interface software (version " + ((char)Globals.verUI)+") is incompatible with the device on " + port.PortName + 
-                                    ".  Please use version " + (str[1]) + " or higher)!");
+                                    ".  Please use version " + str[1] + " or higher)!");
                             }
                         }
 
@@ -388,7 +388,7 @@ namespace NodeGatewayUtil
 
                 if (triggerFail == false)
                 {
-                    (ph.dataTrapper) = new DataTrapper();
+                    ph.dataTrapper = new DataTrapper();
 
                     ph.SetDataRXHandler(ph.dataTrapper.GetEventHandler());
                     ph.dataTrapper.AddListener(new DataTrapper.IncomingData(formRef.IncomingData));

@@ -164,10 +164,10 @@ namespace NodeGatewayUtil
         {
             try
             {
-                port.BaudRate = (baudrate);
-                port.Parity = (parity);
-                port.DataBits = (databits);
-                port.StopBits = (stopbits);
+                port.BaudRate = baudrate;
+                port.Parity = parity;
+                port.DataBits = databits;
+                port.StopBits = stopbits;
                 port.Handshake = Handshake.None;
 
             }
