@@ -253,11 +253,11 @@ namespace NodeGatewayUtil
             PortMenuItem mnuItm = (PortMenuItem)sender;
             if (mnuItm.Checked) Console.WriteLine("Index " + mnuItm.index + " checked!");
             else Console.WriteLine("Index " + mnuItm.index + " unchecked!");
-            // The flag keeps the unchecking done by ForceExculsiveCheck from starting another
+            // The flag keeps the unchecking done by ForceExclusiveCheck from starting another
             // exclusivity pass for every item it clears.
             if (!doingExclusivityCheck)
             {
-                Thread checkThrd = new Thread(() => ForceExculsiveCheck(mnuItm.index));
+                Thread checkThrd = new Thread(() => ForceExclusiveCheck(mnuItm.index));
                 checkThrd.Start();
             }
             ClearForm();
@@ -270,7 +270,7 @@ namespace NodeGatewayUtil
             if (pmi.connected)
             {
                 pmi.Checked = true;
-                ForceExculsiveCheck(pmi.index);
+                ForceExclusiveCheck(pmi.index);
             }
             if (pmi.generic)
             {
@@ -283,7 +283,7 @@ namespace NodeGatewayUtil
         }
 
         // uncheck every connected device other than the one at index
-        private void ForceExculsiveCheck(byte index)
+        private void ForceExclusiveCheck(byte index)
         {
             // Runs on a worker thread when started from CheckedChanged. UI changes therefore go
             // through Invoke.
@@ -546,7 +546,7 @@ namespace NodeGatewayUtil
 
                     // For a port COM3 at 57600 baud this yields -PCOM3 -b57600 and a flash write
                     // of the chosen .hex file.
-                    string avgs = "-C\"avrdude.conf\" -v -patmega1284p -carduino -D " + lbl_port +
+                    string avrdudeArgs = "-C\"avrdude.conf\" -v -patmega1284p -carduino -D " + lbl_port +
                                 " " + lbl_br + " " + lbl_fw;
 
                     this.Invoke((MethodInvoker)delegate
@@ -561,7 +561,7 @@ namespace NodeGatewayUtil
 
                     try
                     {
-                        updFWproc = Process.Start("avrdude.exe", avgs);
+                        updFWproc = Process.Start("avrdude.exe", avrdudeArgs);
                     }
                     catch (System.ComponentModel.Win32Exception caught)
                     {
@@ -1146,10 +1146,10 @@ namespace NodeGatewayUtil
 
         private bool ClockTest(PortHandle ph)
         {
-            DateTimeOffset utcNow = DateTimeOffset.Now;
+            DateTimeOffset now = DateTimeOffset.Now;
             // Seconds are truncated, so the device is set to a whole second.
-            DateTime utcClock = new DateTime(utcNow.Year, utcNow.Month, utcNow.Day, utcNow.Hour, utcNow.Minute, utcNow.Second);
-            if (UICommands.SetDeviceDateTime(ph, utcClock))
+            DateTime clock = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second);
+            if (UICommands.SetDeviceDateTime(ph, clock))
             {
                 Console.WriteLine("Setting time successful...waiting 1/2 second...");
                 // Half a second passes before reading back, so the check covers the clock running,
@@ -1160,7 +1160,7 @@ namespace NodeGatewayUtil
                 {
                     // The device reading is compared with the UTC form of the time sent. Any
                     // difference of 0.25 s or more fails.
-                    double delta = (device - utcClock.ToUniversalTime()).TotalSeconds;
+                    double delta = (device - clock.ToUniversalTime()).TotalSeconds;
                     if (delta < 0) delta = -delta;
                     if (delta >= 0.25) return false; // 250ms should make sure we are in spec
                     return true; // passed
@@ -1322,14 +1322,14 @@ namespace NodeGatewayUtil
         private bool AlarmInterruptTest(PortHandle ph, double secondsToAlarm)
         {
             // identify current time and alarm times
-            DateTime utcNow = DateTime.Now;
-            DateTime utcAlarm = utcNow.AddSeconds(secondsToAlarm);
+            DateTime now = DateTime.Now;
+            DateTime alarm = now.AddSeconds(secondsToAlarm);
             // The device alarm is set in UTC, while the local time is used only to compute the
             // offset.
-            DateTime utcAlarmConvrt = utcAlarm.ToUniversalTime();
+            DateTime utcAlarm = alarm.ToUniversalTime();
 
             // set alarm locally
-            UICommands.SetDeviceAlarm(ph, utcAlarmConvrt);
+            UICommands.SetDeviceAlarm(ph, utcAlarm);
 
             // ensure end of any data transaction first to prevent false positive
             UICommands.SleepDevice(ph);
@@ -1526,8 +1526,8 @@ namespace NodeGatewayUtil
             // perform refresh when mnuItmCONNECTIONS drop down menu is opened
             if (formClosed == false)
             {
-                string[] uRefs = cc.GetUnconnectedPorts();
-                byte cRefs = cc.GetConnectedCount();
+                string[] unconnectedPorts = cc.GetUnconnectedPorts();
+                byte connectedCount = cc.GetConnectedCount();
 
                 byte idxConn = 0;
                 byte idxUnconn = 0;
@@ -1540,7 +1540,7 @@ namespace NodeGatewayUtil
                     for (int i = 0; i < cc.phs.Count; i++) mnuItmCONNECTIONS.DropDownItems.Remove(cc.phs[i].pmi);
                 });
 
-                if (uRefs.Length != 0)
+                if (unconnectedPorts.Length != 0)
                 {
                     Set_NO_PORTS_Visibility(false);
                 }
@@ -1549,7 +1549,7 @@ namespace NodeGatewayUtil
                     Set_NO_PORTS_Visibility(true);
                 }
 
-                if (cRefs > 0)
+                if (connectedCount > 0)
                 {
                     Set_NO_CONNECTIONS_Visibility(false);
                 }
