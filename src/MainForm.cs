@@ -157,7 +157,7 @@ namespace NodeGatewayUtil
                             typeof(DEV_BROADCAST_HDR));
                         if (hdr.dbch_devicetype == DBT_DEVTYP_PORT)
                         {
-                            System.Console.WriteLine("Port added!");
+                            Console.WriteLine("Port added!");
                             // Port scanning is done off the UI thread so the message loop is not
                             // blocked while devices are probed.
                             Thread thread = new Thread(cc.PortAdded);
@@ -169,7 +169,7 @@ namespace NodeGatewayUtil
                             typeof(DEV_BROADCAST_HDR));
                         if (hdr2.dbch_devicetype == DBT_DEVTYP_PORT)
                         {
-                            System.Console.WriteLine("Port removed!");
+                            Console.WriteLine("Port removed!");
                             Thread thread = new Thread(cc.PortRemoved);
                             thread.Start();
                         }
@@ -563,7 +563,7 @@ namespace NodeGatewayUtil
                     {
                         updFWproc = Process.Start("avrdude.exe", avrdudeArgs);
                     }
-                    catch (System.ComponentModel.Win32Exception caught)
+                    catch (Win32Exception caught)
                     {
                         this.Invoke((MethodInvoker)delegate
                         {
@@ -1022,7 +1022,7 @@ namespace NodeGatewayUtil
                     if (showCELSIUS == true) chkNODE_TEMP_TEST.Text = "Reasonable Temperature: " + temp.ToString("#.#") + " °C";
                     else
                     {
-                        temp = temp * (float)1.8 + 32;
+                        temp = temp * 1.8f + 32;
                         chkNODE_TEMP_TEST.Text = "Reasonable Temperature: " + temp.ToString("#.#") + " °F";
                     }
                 }
@@ -1342,9 +1342,9 @@ namespace NodeGatewayUtil
             while (trap.IsSet()) Thread.Sleep(20); // wait until done sleeping
             if (trap.IsTriggered())
             {
-                // Only an ACK (0x06) as the first byte counts as a wake. Any other captured reply
+                // Only an ACK as the first byte counts as a wake. Any other captured reply
                 // fails.
-                if (trap.GetCaptured()[0] == 0x06) // ACK
+                if (trap.GetCaptured()[0] == (byte)UICommands.PktControl.ACK)
                 { // wake from sleep worked!
                     return true;
                 }
@@ -1449,7 +1449,7 @@ namespace NodeGatewayUtil
                     if (showCELSIUS == true) chkGW_TEMP_TEST.Text = "Reasonable Temperature: " + temp.ToString("#.#") + " °C";
                     else
                     {
-                        temp = temp * (float)1.8 + 32;
+                        temp = temp * 1.8f + 32;
                         chkGW_TEMP_TEST.Text = "Reasonable Temperature: " + temp.ToString("#.#") + " °F";
                     }
                 }
@@ -1712,7 +1712,7 @@ namespace NodeGatewayUtil
                 SuspendDrawing(parent);
                 Thread thread = new Thread(() =>
                 {
-                    System.Threading.Thread.Sleep(delay); // let prints batch up & dump eagerly
+                    Thread.Sleep(delay); // let prints batch up & dump eagerly
                     this.Invoke((MethodInvoker)delegate
                     {
                         ResumeDrawing(parent);
