@@ -7,8 +7,8 @@ using Xunit;
 namespace NodeGatewayUtil.Tests
 {
     /// <summary>
-    /// Jobs 5, 6, 7, 9, 10, 11, 12, 13 and 14 on the stand-in Node (/dev/ttyUSB0) and Gateway
-    /// (/dev/ttyUSB1) that test.sh starts.
+    /// The connections menu, scanning, the factory record and generic ports on the stand-in Node
+    /// (/dev/ttyUSB0) and Gateway (/dev/ttyUSB1) that test.sh starts.
     /// </summary>
     public class DeviceTests
     {

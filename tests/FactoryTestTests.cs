@@ -6,7 +6,7 @@ using Xunit;
 
 namespace NodeGatewayUtil.Tests
 {
-    /// <summary>Jobs 15 and 16: the Node and Gateway test groups on the stand-in devices.</summary>
+    /// <summary>The Node and Gateway test groups on the stand-in devices.</summary>
     public class FactoryTestTests
     {
         static bool Passed(FormHost host, string check) => host.Ui(() =>

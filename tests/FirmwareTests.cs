@@ -5,7 +5,7 @@ using Xunit;
 
 namespace NodeGatewayUtil.Tests
 {
-    /// <summary>Job 18: firmware update through avrdude on the stand-in Node's bootloader.</summary>
+    /// <summary>Firmware update through avrdude on the stand-in Node's bootloader.</summary>
     public class FirmwareTests
     {
         static string HexRecord(int address, byte[] data)

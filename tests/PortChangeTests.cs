@@ -8,7 +8,7 @@ using Xunit;
 namespace NodeGatewayUtil.Tests
 {
     /// <summary>
-    /// Job 8: a port that appears is probed and listed, a port that goes away is dropped, driven by
+    /// A port that appears is probed and listed, a port that goes away is dropped, driven by
     /// the WM_DEVICECHANGE message that Windows sends and MainForm.WndProc handles.
     /// </summary>
     public class PortChangeTests

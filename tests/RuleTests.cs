@@ -6,7 +6,7 @@ using Xunit;
 
 namespace NodeGatewayUtil.Tests
 {
-    /// <summary>Rules the jobs rest on that need no device.</summary>
+    /// <summary>Rules that need no device.</summary>
     public class RuleTests
     {
         [Fact]

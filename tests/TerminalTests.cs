@@ -8,7 +8,7 @@ using Xunit;
 
 namespace NodeGatewayUtil.Tests
 {
-    /// <summary>Jobs 2, 3, 4 and 17: the Options menu and the Terminal tab.</summary>
+    /// <summary>The Options menu and the Terminal tab.</summary>
     public class TerminalTests
     {
         static string[] Tabs(FormHost host) => host.Ui(() => host.Get<TabControl>("tabsControl").TabPages
