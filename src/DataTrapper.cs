@@ -139,11 +139,11 @@ namespace NodeGatewayUtil
                 encoding = Encoding.GetEncoding(28591);
             }
 
-            byte[] tmpBA = encoding.GetBytes(terminatorStr);
+            byte[] patternBytes = encoding.GetBytes(terminatorStr);
 
             // Sized from the pattern's encoded bytes. Layout: [0] spacing code in the high
             // nibble, [1..2] minimum byte count little-endian, [3..] pattern bytes.
-            byte[] encoded = new byte[tmpBA.Length + 3];
+            byte[] encoded = new byte[patternBytes.Length + 3];
 
             encoded[0] = 0;
             // Only the high nibble is used; SetTrap masks with 0xF0 when decoding.
@@ -156,7 +156,7 @@ namespace NodeGatewayUtil
 
             for (int i = 3; i < encoded.Length; i++)
             {
-                encoded[i] = tmpBA[i - 3];
+                encoded[i] = patternBytes[i - 3];
             }
 
             return encoded;
